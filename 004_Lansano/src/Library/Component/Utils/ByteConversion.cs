@@ -520,12 +520,14 @@ namespace Lansano.Library.Component.Utils
                 int index1 = (i * 3) + 2;
                 int index2 = (i * 3) + 3;
                 int index3 = (i * 3) + 4;
-                resultBytes[index1] = (byte)(converted8bitTo6bitBytesNoGaps[index1] << 2);
-                resultBytes[index1] = (byte)(resultBytes[index1] | (byte)(converted8bitTo6bitBytesNoGaps[index2] >> 4));
-                resultBytes[index2] = (byte)(converted8bitTo6bitBytesNoGaps[index2] << 4);
-                resultBytes[index2] = (byte)(resultBytes[index2] | (byte)(converted8bitTo6bitBytesNoGaps[index3] >> 2));
-                resultBytes[index3] = (byte)(converted8bitTo6bitBytesNoGaps[index3] << 6);
-                resultBytes[index3] = (byte)(resultBytes[index3] | converted8bitTo6bitBytesNoGaps[index3 + 1]);
+                // Each group of three output bytes packs four source values.
+                int source = (i * 4) + 2;
+                resultBytes[index1] = (byte)(converted8bitTo6bitBytesNoGaps[source] << 2);
+                resultBytes[index1] = (byte)(resultBytes[index1] | (byte)(converted8bitTo6bitBytesNoGaps[source + 1] >> 4));
+                resultBytes[index2] = (byte)(converted8bitTo6bitBytesNoGaps[source + 1] << 4);
+                resultBytes[index2] = (byte)(resultBytes[index2] | (byte)(converted8bitTo6bitBytesNoGaps[source + 2] >> 2));
+                resultBytes[index3] = (byte)(converted8bitTo6bitBytesNoGaps[source + 2] << 6);
+                resultBytes[index3] = (byte)(resultBytes[index3] | converted8bitTo6bitBytesNoGaps[source + 3]);
             }
             return resultBytes;
         }

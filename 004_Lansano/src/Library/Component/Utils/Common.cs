@@ -297,8 +297,6 @@ namespace Lansano.Library.Component.Utils
             {
                 fs = File.Open(file, FileMode.Create, FileAccess.Write);
                 sw = new StreamWriter(fs);
-                // Every write reaches the file stream at once, so nothing is left buffered in the
-                // writer when the file stream is closed first below.
                 sw.AutoFlush = true;
                 HexDump(data, sw, midDivider);
             }
@@ -308,10 +306,11 @@ namespace Lansano.Library.Component.Utils
             }
             finally
             {
-                if (fs != null)
-                    fs.Close();
+                // The writer closes first: closing it flushes into the file stream.
                 if (sw != null)
                     sw.Close();
+                if (fs != null)
+                    fs.Close();
             }
 
         }
