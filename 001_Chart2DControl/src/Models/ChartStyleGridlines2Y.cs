@@ -1009,11 +1009,10 @@ namespace Chart2DControl.Models
             if (noDecimals < this.noDecimals) noDecimals = this.noDecimals;
             for (long i = m_y2Start; i <= m_y2End; ++i)
             {
+                m_dy = i * m_y2Tick;
+                m_pt = NormalizePoint2Y(new Point(Xmax, m_dy));
                 if (IsBitmap)
                 {
-                    m_dy = i * m_y2Tick;
-                    m_pt = NormalizePoint2Y(new Point(Xmax, m_dy));
-
                     Line tick = new Line();
                     tick.Stroke = Brushes.Black;
                     tick.X1 = m_pt.X;

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Shapes;
-using Lansano.Library.Component.UnitMeasurement;
 using Lansano.Library.Component.LogFile;
 
 namespace Chart2DControl.Models
@@ -15,7 +14,7 @@ namespace Chart2DControl.Models
 		/// </summary>
 		protected override void CreateYAxisTickMarks()
 		{
-			if (IsXGrid == true)
+			if (IsYGrid == true)
 			{
 				if (this.DataCollection.LogEventType == LogEventType.Count)
 				{

@@ -5,7 +5,6 @@ using System.Windows.Media;
 using System.Windows.Media.Media3D;
 using Chart2DControl.ViewModels;
 using Lansano.Library.Component.LogFile;
-using Lansano.Library.Component.UnitMeasurement;
 
 namespace Chart2DControl.Models
 {
