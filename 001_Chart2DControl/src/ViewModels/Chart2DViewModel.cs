@@ -111,6 +111,11 @@ namespace Chart2DControl.ViewModels
         public bool IsY2MajorTickMarks { get; set; }
         public XAxisFormatEnum XAxisFormat { get; set; }
 
+        private void LogError(string text)
+        {
+            if (m_errorLog != null) m_errorLog.Error(text);
+        }
+
         private static void SetProperty(object key, object value)
         {
             Application.Current.Properties[key] = value;
@@ -176,7 +181,7 @@ namespace Chart2DControl.ViewModels
             }
             catch (Exception ex)
             {
-                m_errorLog.Error("Chart legend: " + ex.Message);
+                LogError("Chart legend: " + ex.Message);
             }
             Draw(Screen);
         }
@@ -238,7 +243,7 @@ namespace Chart2DControl.ViewModels
             }
             catch (Exception ex)
             {
-                m_errorLog.Error("Chart drawing: " + ex.Message);
+                LogError("Chart drawing: " + ex.Message);
             }
         }
 
@@ -462,7 +467,7 @@ namespace Chart2DControl.ViewModels
             }
             catch (Exception ex)
             {
-                m_errorLog.Error("Chart print: " + ex.Message);
+                LogError("Chart print: " + ex.Message);
             }
         }
 
@@ -482,7 +487,7 @@ namespace Chart2DControl.ViewModels
             }
             catch (Exception ex)
             {
-                m_errorLog.Error("Chart print preview: " + ex.Message);
+                LogError("Chart print preview: " + ex.Message);
             }
         }
 
