@@ -1,4 +1,4 @@
-using LineCharts.Models.Symbols;
+using LineCharts.Models;
 using Chart2DControl.Models;
 using Chart2DControl.Views;
 using Lansano.Library.Component.ErrorLog;
@@ -233,7 +233,7 @@ namespace LogViewer.Models
             set
             {
                 m_windowTitle = value;
-                OnPropertyChanged("Title");
+                OnPropertyChanged("WindowTitle");
             }
         }
 
@@ -385,6 +385,8 @@ namespace LogViewer.Models
             // effect if the new control already has a data collection.
             WindowTitle = "EasyLogGraph";
             ChartControl = new Chart2DControlLib(ErrorLog);
+            // Created here: the view's saveJPEG executes the field directly.
+            printPreviewCommand = new Commands.DelegateCommand(PrintPreview, () => IsLogOpen);
             IsSymbols = false;
             SymbolVisibilty = Visibility.Hidden;
         }
@@ -656,7 +658,7 @@ namespace LogViewer.Models
         public void ToggleEvents()
         {
             IsEvents = !IsEvents;
-            EventVisibilty = IsSymbols ? Visibility.Visible : Visibility.Hidden;
+            EventVisibilty = IsEvents ? Visibility.Visible : Visibility.Hidden;
             ChartControl.PrintManager.IsEvent = IsEvents;
             ChartControl.Refresh(false);
             IsLogOpen = true;
@@ -931,11 +933,12 @@ namespace LogViewer.Models
             {
                 m_filePath = filePath;
             }
-            // Add throws when the key already exists, so the first open adds the entry and later
-            // opens overwrite it through the indexer. The same pattern is used for every numbered
-            // application property below.
-            try { (Application.Current.Properties).Add(370, m_filePath); }
-            catch { (Application.Current.Properties)[370] = m_filePath; }
+            // Key 370 is the comments-changed flag: the new log starts with none. Add throws when
+            // the key already exists, so the first open adds the entry and later opens overwrite it
+            // through the indexer. The same pattern is used for every numbered application property
+            // below.
+            try { (Application.Current.Properties).Add(370, false); }
+            catch { (Application.Current.Properties)[370] = false; }
             // The previous chart is closed before loading. If the new file fails to load, the view
             // is left empty rather than showing the old log.
             ChartControl.Close();

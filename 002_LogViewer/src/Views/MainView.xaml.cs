@@ -2231,7 +2231,8 @@ namespace LogViewer.Views
         {
             try
             {
-                TextBox tb = sender as TextBox;
+                // GotFocus is handled on the DataGrid; the editing TextBox is the original source.
+                TextBox tb = e.OriginalSource as TextBox;
                 if (tb.Text != null) oldval = tb.Text;
             }
             catch
