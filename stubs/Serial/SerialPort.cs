@@ -54,6 +54,8 @@ namespace System.IO.Ports
         private volatile bool stopping;
         private readonly List<byte> inbuf = new List<byte>();
         private Stream baseStream;
+        private string openName;
+        private static readonly HashSet<string> OpenPorts = new HashSet<string>();
 
         public bool IsOpen { get { return fd >= 0; } }
 
@@ -83,10 +85,14 @@ namespace System.IO.Ports
         public void Open()
         {
             if (IsOpen) throw new InvalidOperationException("The port is already open.");
+            // As on Windows, a port is open to one SerialPort at a time.
+            lock (OpenPorts)
+                if (!OpenPorts.Add(PortName)) throw new UnauthorizedAccessException("Access to the port '" + PortName + "' is denied.");
             int f = open(PortName, O_RDWR | O_NOCTTY);
             if (f < 0)
             {
                 int err = Marshal.GetLastWin32Error();
+                lock (OpenPorts) OpenPorts.Remove(PortName);
                 if (err == 13) throw new UnauthorizedAccessException("Access to the port '" + PortName + "' is denied.");
                 throw new IOException("The port '" + PortName + "' does not exist (errno " + err + ").");
             }
@@ -107,6 +113,7 @@ namespace System.IO.Ports
             tcflush(f, TCIOFLUSH);
             lock (inbuf) inbuf.Clear();
             fd = f;
+            openName = PortName;
             stopping = false;
             reader = new Thread(ReadLoop) { IsBackground = true, Name = "SerialPort " + PortName };
             reader.Start(f);
@@ -121,6 +128,7 @@ namespace System.IO.Ports
             if (reader != null && reader != Thread.CurrentThread) reader.Join(1000);
             reader = null;
             close(f);
+            lock (OpenPorts) OpenPorts.Remove(openName);
             baseStream = null;
         }
 
