@@ -30,7 +30,7 @@ namespace SensorDevice
   --state FILE      writes settings (key=value) after each change; FILE.firmware and FILE.logflash on
                     #RS/#CE, on 'dump' and 'quit' (stdin commands)
   --ef-fail         #EF answers #EF:2        --fw-fixed   firmware version stays after an update
-  --join-fail       #PS is followed by #DA:2 --tc N       #TC answers #TC:N (default 1)
+  --join-fail       #PS is followed by #DA:2 and #AN:2 (as for an ssid not in --networks) --tc N       #TC answers #TC:N (default 1)
   --verbose         log traffic to stderr";
 
         static int Main(string[] args)
@@ -62,6 +62,7 @@ namespace SensorDevice
         string mac = "00.11.22.33.44.55", product = "P0102", fw = "3.10", hw = "1.00", nonvol = "1A";
         string networks = "TestNet:-55:S3";
         bool efFail, fwFixed, joinFail, verbose;
+        bool joined = true;            // whether the last #PS network could be joined (#DA, #AN)
         string tcResult = "1";
         // Every "#XX=value" setting written, by command; reads answer from here.
         readonly SortedDictionary<string, string> set = new SortedDictionary<string, string>(StringComparer.Ordinal);
@@ -335,11 +336,12 @@ namespace SensorDevice
                             bool known = false;
                             foreach (string n in networks.Split(';'))
                                 if (n.Split(':')[0] == ssid) known = true;
-                            Later(500, known && !joinFail ? "#DA:1" : "#DA:2");
+                            joined = known && !joinFail;
+                            Later(500, joined ? "#DA:1" : "#DA:2");
                             return ok;
                         }
-                    case "AN": return ok + ":" + Address();
-                    case "TC": return "#TC:" + tcResult;
+                    case "AN": return joined ? ok + ":" + Address() : fail;
+                    case "TC": return "#TC:" + (joined ? tcResult : "2");
                     case "PK": case "SK":
                         Store(code, "1");
                         return ok;
