@@ -294,18 +294,6 @@ namespace SensorDevice
                         Store("SC", arg);
                         Store("SG", arg);
                         return ok;
-                    case "TA":
-                        {
-                            // An alert module's sound and volume are fields 1 and 2 of its #SG reply.
-                            string[] ta = arg.Split(',');
-                            List<string> sg = new List<string>(set["SG"].Split(','));
-                            while (sg.Count < 3) sg.Add("0");
-                            sg[1] = ta[0];
-                            sg[2] = ta[1];
-                            Store("TA", arg);
-                            Store("SG", string.Join(",", sg));
-                            return ok;
-                        }
                     case "AS":
                         Store("AS" + arg.Split(',')[0], arg);
                         return ok;
@@ -345,7 +333,8 @@ namespace SensorDevice
                     case "PK": case "SK":
                         Store(code, "1");
                         return ok;
-                    case "S1": case "S2": case "S3": case "S4": case "SM": case "ST": case "DS": case "SD": case "SA":
+                    // #TA plays a sound (kept as the last one played); the others are settings.
+                    case "S1": case "S2": case "S3": case "S4": case "SM": case "ST": case "DS": case "SD": case "SA": case "TA":
                         if (arg == null) return fail;
                         Store(code, arg);
                         return ok;
