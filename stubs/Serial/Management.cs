@@ -42,7 +42,7 @@ namespace System.Management
         IEnumerator IEnumerable.GetEnumerator() { return items.GetEnumerator(); }
     }
 
-    internal class ManagementObjectSearcher
+    internal class ManagementObjectSearcher : System.ComponentModel.Component
     {
         private readonly string query;
         public ManagementObjectSearcher(string queryString) { query = queryString; }
