@@ -27,10 +27,12 @@ namespace SensorDevice
   --networks LIST   scan list 'ssid:rssi:S0..S5[:apmac];...' (default 'TestNet:-55:S3')
   --session SPEC    logged session START,EVERY,R1,R2,... ; R = v1[:v2][xN] (raw int16, N readings counting up)
   --sessions FILE   one SPEC per line     --logflash FILE  2 MiB log flash image instead of sessions
+                    (block markers: unused FFFFFFFF, new session 1, continued 2)
   --state FILE      writes settings (key=value) after each change; FILE.firmware and FILE.logflash on
                     #RS/#CE, on 'dump' and 'quit' (stdin commands)
   --ef-fail         #EF answers #EF:2        --fw-fixed   firmware version stays after an update
-  --join-fail       #PS is followed by #DA:2 and #AN:2 (as for an ssid not in --networks) --tc N       #TC answers #TC:N (default 1)
+  --join-fail       #PS is followed by #DA:2, #AN:2 and #TC:2 (as for an ssid not in --networks)
+  --tc N            #TC answers #TC:N (default 1)
   --verbose         log traffic to stderr";
 
         static int Main(string[] args)
