@@ -100,9 +100,13 @@ namespace WiFi_TH
             parentFrm.setupProgress(noSessions);
 
             // The walk starts one block after the first UNUSED block, wraps at the end of flash
-            // and stops on reaching that block again.
-            int cnt = headerList.FindIndex(header => header.Marker == StorageMarkers.STORAGE_MARKER_UNUSED) + 1;
-            while (cnt != headerList.FindIndex(header => header.Marker == StorageMarkers.STORAGE_MARKER_UNUSED))
+            // and stops on reaching that block again. With no UNUSED block it starts and stops at
+            // the first NEW block, which no session runs across.
+            int stop = headerList.FindIndex(header => header.Marker == StorageMarkers.STORAGE_MARKER_UNUSED);
+            int cnt = (stop + 1) % headerList.Count;
+            if (stop < 0)
+                cnt = stop = headerList.FindIndex(header => header.Marker == StorageMarkers.STORAGE_MARKER_NEW);
+            if (cnt >= 0) do
             {
                 if (headerList[cnt].Marker == StorageMarkers.STORAGE_MARKER_NEW || headerList[cnt].Marker == StorageMarkers.STORAGE_MARKER_CONT)
                 {
@@ -118,7 +122,7 @@ namespace WiFi_TH
 
                 if (++cnt >= headerList.Count)
                     cnt = 0;
-            }
+            } while (cnt != stop);
 
             return sessions;
         }
@@ -230,13 +234,14 @@ namespace WiFi_TH
                     readAddress += FLASH_HEADER_SIZE;
 
                 // Four readings are read at once only from a 32-byte boundary. Otherwise the count
-                // is the slot index within the chunk. Just after a 16-byte header the offset is
-                // 16, so 2 readings are read and the next read is aligned.
+                // is the slots left up to the next boundary, which never passes a block's end. Just
+                // after a 16-byte header the offset is 16, so 2 readings are read and the next read
+                // is aligned.
                 if((readAddress%FLASH_READ_BLOCK_SIZE)==0 && noReadings >= (FLASH_READ_BLOCK_SIZE/FLASH_READING_SIZE))
                     noReads = FLASH_READ_BLOCK_SIZE/FLASH_READING_SIZE;
                 else
                 {
-                    noReads = (readAddress % FLASH_READ_BLOCK_SIZE) / FLASH_READING_SIZE;
+                    noReads = (FLASH_READ_BLOCK_SIZE - readAddress % FLASH_READ_BLOCK_SIZE) / FLASH_READING_SIZE;
                     // noReads stays between 1 and 4, because getReadings returns null above 4.
                     if (noReads > noReadings || noReads == 0)
                         noReads = noReadings;
