@@ -37,6 +37,7 @@ namespace SensorDevice
 
         static int Main(string[] args)
         {
+            if (args.Length > 0 && args[0] == "wifi") return WifiSensor.Run(args);   // the sensor on the network: WifiSensor.cs
             if (args.Length == 0 || args[0] != "serial")
             {
                 Console.Error.WriteLine(Usage);
