@@ -195,7 +195,7 @@ namespace WiFi_TH
                                     {
                                         try
                                         {
-                                            line = line.Substring(0, line.Length - 2);
+                                            line = line.TrimEnd('\r', '\n');
                                             st = line.LastIndexOf('\n');
                                             lastrow = line.Substring(st + 1);
                                         }
@@ -211,7 +211,7 @@ namespace WiFi_TH
                                                 dv.RowStateFilter = DataViewRowState.CurrentRows;
                                                 for (int j = 0; j < dv.Count; j++)
                                                 {
-                                                    if (dv[j][1].ToString() == idCol.ToString())
+                                                    if (dv[j][1].ToString() == rdgs.Tables[0].Rows[i][0].ToString())
                                                     {
                                                         thisrow = dv[j].Row;
                                                         break;
@@ -226,7 +226,7 @@ namespace WiFi_TH
                                         if (lastrow.Contains("time") == false)
                                         {
                                             string[] words = lastrow.Split(',');
-                                            if (words.Length == 5)
+                                            if (words.Length >= 5)
                                             {
                                                 // lastrow contains data
                                                 try
@@ -257,7 +257,7 @@ namespace WiFi_TH
                                                         dv.RowStateFilter = DataViewRowState.CurrentRows;
                                                         for (int j = 0; j < dv.Count; j++)
                                                         {
-                                                            if (dv[j][1].ToString() == idCol.ToString())
+                                                            if (dv[j][1].ToString() == rdgs.Tables[0].Rows[i][0].ToString())
                                                             {
                                                                 thisrow = dv[j].Row;
                                                                 break;
@@ -291,7 +291,7 @@ namespace WiFi_TH
                                                             dv.RowStateFilter = DataViewRowState.CurrentRows;
                                                             for (int j = 0; j < dv.Count; j++)
                                                             {
-                                                                if (dv[j][1].ToString() == idCol.ToString())
+                                                                if (dv[j][1].ToString() == rdgs.Tables[0].Rows[i][0].ToString())
                                                                 {
                                                                     thisrow = dv[j].Row;
                                                                     break;
@@ -306,7 +306,7 @@ namespace WiFi_TH
                                                         }
                                                     }
                                                 }
-                                                while (words.Length != 5);
+                                                while (words.Length < 5);
                                                 // lastrow contains data
                                                 try
                                                 {
@@ -336,7 +336,7 @@ namespace WiFi_TH
                                                     dv.RowStateFilter = DataViewRowState.CurrentRows;
                                                     for (int j = 0; j < dv.Count; j++)
                                                     {
-                                                        if (dv[j][1].ToString() == idCol.ToString())
+                                                        if (dv[j][1].ToString() == rdgs.Tables[0].Rows[i][0].ToString())
                                                         {
                                                             thisrow = dv[j].Row;
                                                             break;
@@ -415,9 +415,9 @@ namespace WiFi_TH
 
             checkClosing();
             globalclass.restartlisten = false;
-            resetBusy();
             if (getSensors())
             {
+                resetBusy();
                 try
                 {
                     // prevent threading errors
@@ -1476,8 +1476,8 @@ namespace WiFi_TH
                                         bllmessage5.SourceIP[2] = Convert.ToByte(0);
                                         bllmessage5.SourceIP[3] = Convert.ToByte(0);
 
-                                        // temp high alarm 13
-                                        if (sensorinfoextrarow[1].ToString() == "1")
+                                        // reset alarm 13
+                                        if (sensorinforow[1].ToString() == "1")
                                             bllmessage5.Status = bllmessage5.Status | (1 << 13);
                                         else
                                             bllmessage5.Status = bllmessage5.Status & 0xFFFFDFFF;
@@ -1522,7 +1522,7 @@ namespace WiFi_TH
                                         bllmessage5.Status = bllmessage5.Status & 0xFFF7FFFF;
 
                                         // CELSIUS 20
-                                        if (sensorinforow[1].ToString() == "1")
+                                        if (sensorinfoextrarow[1].ToString() == "1")
                                             bllmessage5.Status = bllmessage5.Status | (1 << 20);
                                         else
                                             bllmessage5.Status = bllmessage5.Status & 0xFFEFFFFF;
@@ -1538,7 +1538,7 @@ namespace WiFi_TH
                                         bllmessage5.SensorName = new Byte[12];
                                         int mcx2 = 0;
                                         string mstr2 = sensorinfoextrarow[0].ToString();
-                                        for (int i = 0; i < mstr2.Length; ++i)
+                                        for (int i = 0; i < mstr2.Length && i < 12; ++i)
                                         {
                                             int charValue = (int)mstr2[i];
                                             bllmessage5.SensorName[mcx2++] = Convert.ToByte(charValue);
@@ -1609,8 +1609,8 @@ namespace WiFi_TH
                                         xmessage4.SourceIP[2] = Convert.ToByte(0);
                                         xmessage4.SourceIP[3] = Convert.ToByte(0);
 
-                                        // temp high alarm 13
-                                        if (sensorinfoextrarow[1].ToString() == "1")
+                                        // reset alarm 13
+                                        if (sensorinforow[1].ToString() == "1")
                                             xmessage4.Status = xmessage4.Status | (1 << 13);
                                         else
                                             xmessage4.Status = xmessage4.Status & 0xFFFFDFFF;
@@ -1655,7 +1655,7 @@ namespace WiFi_TH
                                         xmessage4.Status = xmessage4.Status & 0xFFF7FFFF;
 
                                         // CELSIUS 20
-                                        if (sensorinforow[1].ToString() == "1")
+                                        if (sensorinfoextrarow[1].ToString() == "1")
                                             xmessage4.Status = xmessage4.Status | (1 << 20);
                                         else
                                             xmessage4.Status = xmessage4.Status & 0xFFEFFFFF;
@@ -1671,7 +1671,7 @@ namespace WiFi_TH
                                         xmessage4.SensorName = new Byte[12];
                                         int mcx1 = 0;
                                         string mstr1 = sensorinfoextrarow[0].ToString();
-                                        for (int i = 0; i < mstr1.Length; ++i)
+                                        for (int i = 0; i < mstr1.Length && i < 12; ++i)
                                         {
                                             int charValue1 = (int)mstr1[i];
                                             xmessage4.SensorName[mcx1++] = Convert.ToByte(charValue1);
@@ -1761,7 +1761,7 @@ namespace WiFi_TH
                                     // disable read future / stop at alarm
                                     xmessage3.Status = xmessage3.Status & 0xFFF7FFFF;
                                     // CELSIUS 20
-                                    if (sensorinforow[1].ToString() == "1")
+                                    if (sensorinforow["tempunit"].ToString() == "1")
                                         xmessage3.Status = xmessage3.Status | (1 << 20);
                                     else
                                         xmessage3.Status = xmessage3.Status & 0xFFEFFFFF;
@@ -1905,7 +1905,7 @@ namespace WiFi_TH
                                 hn.Status = mbytes2.Status;
                                 hn.Status = hn.Status & 0xFFF7FFFF;
                                 // CELSIUS 20
-                                if (sensorinforow[1].ToString() == "1")
+                                if (sensorinforow["tempunit"].ToString() == "1")
                                     hn.Status = hn.Status | (1 << 20);
                                 else
                                     hn.Status = hn.Status & 0xFFEFFFFF;
@@ -2437,11 +2437,10 @@ namespace WiFi_TH
                 }
                 cmdup.Parameters.AddWithValue("@batval", battime);
                 cmdup.Parameters.AddWithValue("@rssi", (message.rssi * 10));
-                try
+                if (cmdup.CommandText.Contains("@inalarm"))
                 {
                     cmdup.Parameters.AddWithValue("@inalarm", inalarm);
                 }
-                catch { }
                 cmdup.Parameters.AddWithValue("@sensorid", sensorid);
                 cmdup.ExecuteNonQuery();
                 cmdup.Dispose();
@@ -3929,6 +3928,9 @@ namespace WiFi_TH
                 dr.EndEdit();
             }
             dv.Dispose();
+            OleDbCommand cmd = new OleDbCommand("UPDATE sensors set listenerbusy = 0", globalclass.dbconn);
+            cmd.ExecuteNonQuery();
+            cmd.Dispose();
         }
 
         // closetimer ticked so run through shutdown process
@@ -4260,6 +4262,14 @@ namespace WiFi_TH
                 cmd.Dispose();
                 if (status == 1)
                 {
+                    closing = true;
+                    timer1.Enabled = true;
+                    return;
+                }
+                // restart asked for (sensor list): close, and outerwin starts a new listener
+                if (globalclass.restartlisten)
+                {
+                    restartUDP = true;
                     closing = true;
                     timer1.Enabled = true;
                     return;
