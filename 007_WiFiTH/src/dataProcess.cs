@@ -178,7 +178,7 @@ namespace WiFi_TH
 
                     }
                     ns.Dispose();
-                    return; //quit thread
+                    break; //quit thread
                 }
                 int sensorid = -1;
                 try
@@ -2239,7 +2239,6 @@ namespace WiFi_TH
                             }
                         }
                     }
-                    globalclass.threadcount--; //this is no longer connected from now on
                 }
                 catch (Exception e)
                 {
@@ -2266,9 +2265,9 @@ namespace WiFi_TH
                         }
                         sensor.Dispose();
                     }
-                    globalclass.threadcount--; //this is no longer connected from now on
                 }
             }
+            globalclass.threadcount--; //this is no longer connected from now on
         }
 
         private float ftoc(double f)
@@ -2726,7 +2725,6 @@ namespace WiFi_TH
                                                 doublesamples[n] = Math.Round(Convert.ToDouble(Convert.ToDouble(intsamples[n], CultureInfo.InvariantCulture) / x, CultureInfo.InvariantCulture), theseRounds[n]);
                                                 gotsample = true;
                                             }
-                                            this_index += dibLengths[length];
                                         }
                                     }
                                     else if (fieldReading.measurementType == 4)
@@ -2743,10 +2741,10 @@ namespace WiFi_TH
                                             {
                                                 gotsample = false;
                                             }
-                                            this_index += dibLengths[length];
                                         }
                                     }
                                 }
+                                if (dibLengths[length] > 0) this_index += dibLengths[length];
                             }
                             catch (Exception e)
                             {
@@ -2852,7 +2850,7 @@ namespace WiFi_TH
                                     {
                                         dateString2 += ",1";
                                         message_in.auditEvents.RemoveAt(auditEvent);
-                                        pars[y] = "audit";
+                                        pars[y] = "@audit";
                                         argums.Add(1);
                                         addedAudit = true;
                                         break;
