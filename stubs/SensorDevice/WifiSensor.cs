@@ -29,9 +29,10 @@ steps (values in degC and %RH; E1, E2, E3 send the error codes -32768, -32740, -
   read START TIME V[:H],V[:H],...   message1: sample start number, unix time of the first sample (0 = now)
   alarm V[:H]                       message2 with the high-temperature alarm bit (7) set
   alert [ntp]                       type-10 message with MAC and RSSI DIBs; 'ntp' asks for the time-server IP
-  session NUMBER TIME V[:H],... [audit=UNIXTIME] [code=N] [alarm=V] [error=E1]
+  session NUMBER TIME V[:H],... [audit=UNIXTIME] [code=N] [alarm=V] [error=E1] [volts=V]
                                     TCP session: header and DIBs, profile (temperature, humidity for TH models),
-                                    samples; an audit event, a session code, a high-alarm or an error event";
+                                    samples; an audit event, a session code, a high-alarm or an error event; a
+                                    voltage field before the others";
 
         string host = "127.0.0.1";
         int udpPort = 8010, tcpPort = 10080, period = 60, rssi = 40, battery = 8, wait = 3000;
@@ -280,9 +281,11 @@ steps (values in degC and %RH; E1, E2, E3 send the error codes -32768, -32740, -
             dib(0x8015, 0x05, BitConverter.GetBytes(number));
             dib(0x8016, 0x05, BitConverter.GetBytes(time == 0 ? (uint)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds - (uint)(period * vals.Length) : time));
             dib(0x8011, 0x03, BitConverter.GetBytes((ushort)vals.Length));
+            string volts = null;
             foreach (string opt in a.GetRange(3, a.Count - 3))
             {
                 string[] kv = opt.Split('=');
+                if (kv[0] == "volts") volts = kv[1];
                 if (kv[0] == "audit") dib(0x801E, 0x05, BitConverter.GetBytes(uint.Parse(kv[1])));
                 else if (kv[0] == "code") dib(0x8020, 0x03, BitConverter.GetBytes(ushort.Parse(kv[1])));
                 else if (kv[0] == "alarm" || kv[0] == "error") dib(0x800A, 0x0C, Event(kv[0] == "alarm", kv[1]));
@@ -290,13 +293,16 @@ steps (values in degC and %RH; E1, E2, E3 send the error codes -32768, -32740, -
             List<byte> m = new List<byte>(Header(16, 10, Status()));
             m.Add((byte)n);
             m.AddRange(dibs);
-            // profile: temperature (measurement 1) and humidity (4) on channel 0, i16 (length code 4) in tenths (scale 1)
-            m.Add((byte)(hum ? 2 : 1));
+            // profile: [voltage (measurement 3),] temperature (1) and humidity (4) on channel 0, i16 (length code 4)
+            // in tenths (scale 1)
+            m.Add((byte)((hum ? 2 : 1) + (volts != null ? 1 : 0)));
+            if (volts != null) { m.AddRange(BitConverter.GetBytes((short)(3 << 9))); m.Add(0x24); }
             m.AddRange(BitConverter.GetBytes((short)(1 << 9))); m.Add(0x24);
             if (hum) { m.AddRange(BitConverter.GetBytes((short)(4 << 9))); m.Add(0x24); }
             foreach (string v in vals)
             {
                 string[] th = v.Split(':');
+                if (volts != null) m.AddRange(BitConverter.GetBytes(Raw(volts, 10)));
                 m.AddRange(BitConverter.GetBytes(Raw(th[0], 10)));
                 if (hum) m.AddRange(BitConverter.GetBytes(th.Length > 1 ? Raw(th[1], 10) : (short)0));
             }
