@@ -4,7 +4,6 @@ using CustomControls;
 using System.IO;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
-using AlphaGradientPanel;
 using System.Security.Cryptography;
 using System.Management;
 using System.Drawing.Drawing2D;

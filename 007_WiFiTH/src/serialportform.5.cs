@@ -8,7 +8,6 @@ using System.Data.OleDb;
 using System.Net.NetworkInformation;
 using System.Management;
 using WiFi_TH;
-using WiFi_TH.web;
 
 namespace WiFi_TH
 {

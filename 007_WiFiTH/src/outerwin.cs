@@ -1,0 +1,317 @@
+using System;
+using System.Collections.Generic;
+using System.Data.OleDb;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace WiFi_TH
+{
+    /// <summary>
+    /// The main window: an MDI container whose client area holds the 800 x 489 pages (each an MDI
+    /// child at 0,0 inside the 2-pixel client border). Pages move on only by calling the show* and
+    /// hide* members here. The pages of the flow in progress are kept in order, so Back shows the
+    /// page before, as it was left; the home page sits under them all.
+    /// </summary>
+    public partial class outerwin : Form
+    {
+        /// <summary>
+        /// The snapshot the current page left on this window; the next page's Shown handler
+        /// releases it.
+        /// </summary>
+        public FormFreezer ff;
+
+        public NewUDPListener listener;
+        public home homepage;
+        /// <summary>The pages of the flow in progress, the one showing last.</summary>
+        public List<Form> pages = new List<Form>();
+        /// <summary>The sensor list when it is open; the WiFi settings flow returns to it.</summary>
+        public Form existing;
+        private bool shuttingdown;
+
+        /// <summary>The main database, in the program's folder.</summary>
+        public static string dbfile = "wifith.mdb";
+
+        public outerwin()
+        {
+            // Brand values the pages read (Config is 003's class).
+            Config.softwarename = "WiFi Sensor Software";
+            Config.sensorname = "WiFi Sensor";
+            Config.sensortitlename = "WiFi Sensor";
+            Config.imgprefix = "";
+            Config.skipsections = "";
+            Config.redval = -1;
+            Config.backredval = 65;
+            Config.backgreenval = 65;
+            Config.backblueval = 65;
+            Config.selbackredval = 90;
+            Config.selbackgreenval = 90;
+            Config.selbackblueval = 90;
+            Config.sampleperiod = 60;
+            Config.nosamples = 1;
+            Config.getSensorNames(Application.StartupPath);
+
+            globalclass.checknum = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+            globalclass.isFrench = CultureInfo.CurrentCulture.TwoLetterISOLanguageName == "fr";
+            globalclass.temppath = Path.Combine(Path.GetTempPath(), Config.softwarename);
+            new databits().loadconfig();
+
+            // No translation database is shipped, so lanconn stays null and texts stay English.
+            globalclass.lanconn = null;
+            globalclass.dbconn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Path.Combine(Application.StartupPath, dbfile));
+            globalclass.dbconn.Open();
+
+            this.IsMdiContainer = true;
+            this.ClientSize = new Size(804, 493);
+            this.FormBorderStyle = FormBorderStyle.FixedSingle;
+            this.MaximizeBox = false;
+            this.StartPosition = FormStartPosition.CenterScreen;
+            this.BackColor = Config.getBGColour();
+            this.Text = Config.softwarename;
+            this.Name = "outerwin";
+            this.Load += new EventHandler(outerwin_Load);
+            this.FormClosing += new FormClosingEventHandler(outerwin_FormClosing);
+        }
+
+        private void outerwin_Load(object sender, EventArgs e)
+        {
+            measure();
+            // One hidden serial form serves every page; its handles must exist for BeginInvoke.
+            createsport();
+            startlistener();
+            homepage = new home(this);
+            homepage.MdiParent = this;
+            homepage.Location = new Point(0, 0);
+            homepage.Show();
+        }
+
+        /// <summary>
+        /// bwidth and tbar place dialogs over a page: the page's client origin on screen is
+        /// Left + bwidth + 2, Top + tbar + 2.
+        /// </summary>
+        private void measure()
+        {
+            Point p = PointToScreen(new Point(0, 0));
+            globalclass.bwidth = p.X - Left;
+            globalclass.tbar = p.Y - Top;
+        }
+
+        protected override void OnMove(EventArgs e)
+        {
+            base.OnMove(e);
+            if (IsHandleCreated) measure();
+        }
+
+        partial void createsport();
+        partial void closesport();
+
+        /// <summary>The listener is a hidden form; its Load starts listening on UDP 8010.</summary>
+        private void startlistener()
+        {
+            listener = new NewUDPListener(this);
+            listener.Location = new Point(-100, -100);
+            listener.Show();
+        }
+
+        /// <summary>Called by the listener when it has shut down.</summary>
+        public void hidelistener(bool restartUDP)
+        {
+            NewUDPListener old = listener;
+            listener = null;
+            if (old != null) old.Dispose();
+            if (restartUDP && !shuttingdown) startlistener();
+        }
+
+        /// <summary>Asks the listener to stop through the closing table and waits for it, then exits.</summary>
+        private void outerwin_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            shuttingdown = true;
+            if (listener != null)
+            {
+                try
+                {
+                    OleDbCommand cmd = new OleDbCommand("UPDATE closing set request_close = 1", globalclass.dbconn);
+                    cmd.ExecuteNonQuery();
+                    cmd.Dispose();
+                }
+                catch { }
+                DateTime until = DateTime.Now.AddSeconds(20);
+                while (listener != null && DateTime.Now < until)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(20);
+                }
+            }
+            closesport();
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            base.OnFormClosed(e);
+            globalclass.dbconn.Close();
+        }
+
+        // ---- page stack ----
+
+        private Form toppage()
+        {
+            return pages.Count > 0 ? pages[pages.Count - 1] : homepage;
+        }
+
+        private void unfreeze()
+        {
+            if (ff != null)
+            {
+                ff.Unfreeze(true);
+                ff = null;
+            }
+            this.Cursor = Cursors.Default;
+        }
+
+        /// <summary>Shows a new page over the current one; its Shown handler releases ff.</summary>
+        public void showpage(Form page)
+        {
+            Form prev = toppage();
+            page.MdiParent = this;
+            page.Location = new Point(0, 0);
+            pages.Add(page);
+            page.Show();
+            page.Location = new Point(0, 0);
+            prev.Hide();
+        }
+
+        /// <summary>Closes the current page and shows the one before, as it was left.</summary>
+        public void backpage()
+        {
+            if (pages.Count == 0) return;
+            Form top = pages[pages.Count - 1];
+            pages.RemoveAt(pages.Count - 1);
+            toppage().Show();
+            top.Close();
+            top.Dispose();
+            unfreeze();
+        }
+
+        /// <summary>Closes the pages above keep (all of them when keep is null).</summary>
+        public void closeto(Form keep)
+        {
+            while (pages.Count > 0 && pages[pages.Count - 1] != keep)
+            {
+                Form top = pages[pages.Count - 1];
+                pages.RemoveAt(pages.Count - 1);
+                toppage().Show();
+                top.Close();
+                top.Dispose();
+            }
+            unfreeze();
+        }
+
+        public void gohome()
+        {
+            closeto(null);
+            existing = null;
+        }
+
+        // ---- home entries ----
+
+        /// <summary>Set up a sensor over USB (whereto "") or download its data (whereto "usb").</summary>
+        public void showconnect(string whereto)
+        {
+            // [usb-setup] shows connect(this, sport, whereto) here.
+        }
+
+        public void showconnectcloud()
+        {
+            // [cloud-setup] shows connect_cloud(this, sport) here.
+        }
+
+        public void showexisting()
+        {
+            // [sensorlist] shows sensorlist(this) here and keeps it in existing.
+        }
+
+        // ---- set-up over USB ----
+
+        public void hideconnect() { gohome(); }
+        public void hideconnectcloud() { gohome(); }
+
+        public void shownetworks()
+        {
+            // [usb-setup] shows networks(this, sport, <the connect page>) here.
+        }
+
+        public void shownetadvanced()
+        {
+            // [usb-setup] shows netadvanced here, then networks.runTest().
+        }
+
+        public void showsuccess()
+        {
+            // [usb-setup] shows the success page (the final save) here.
+        }
+
+        /// <summary>Cancel in the set-up: true when the user abandons it (back home).</summary>
+        public bool cancelit()
+        {
+            if (MessageBox.Show(Config.getTrans("msgbox", "", "Are you sure you want to cancel the sensor setup?"), Config.getTrans("msgboxlabel", "", "Cancel Setup"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+            {
+                gohome();
+                return true;
+            }
+            unfreeze();
+            return false;
+        }
+
+        // ---- download over USB ----
+
+        public void showUSBDownload1()
+        {
+            // [usb-download] shows USBDownload1(this) here.
+        }
+
+        public void showUSBSuccess(bool cloud)
+        {
+            // [usb-download] shows USBDownloadSuccess(this, cloud) here.
+        }
+
+        public void closeit() { gohome(); }
+
+        // ---- sensor list and its flows ----
+
+        public void hideexisting() { gohome(); }
+
+        public void showdaterange(int sensorid)
+        {
+            // [graph] shows daterange(this, sensorid) here.
+        }
+
+        public void hidedaterange() { backpage(); }
+
+        public void showwifisettings()
+        {
+            // [wifi-config] shows the WiFi settings page for globalclass.sensorlistvals here.
+        }
+
+        public void showwifialertsettings()
+        {
+            // [wifi-config] shows the WiFi alert-module settings page here.
+        }
+
+        /// <summary>Ends the WiFi settings flow, back to the sensor list.</summary>
+        public void closewifi() { closeto(existing); }
+
+        /// <summary>Cancel in the WiFi settings flow: true when the user abandons it.</summary>
+        public bool cancelit1()
+        {
+            if (MessageBox.Show(Config.getTrans("msgbox", "", "Are you sure you want to cancel the sensor update?"), Config.getTrans("msgboxlabel", "", "Cancel Update"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+            {
+                closeto(existing);
+                return true;
+            }
+            unfreeze();
+            return false;
+        }
+    }
+}
