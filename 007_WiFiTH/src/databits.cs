@@ -12,7 +12,7 @@ namespace WiFi_TH
     /// </summary>
     public class databits
     {
-        public static string configfile = Path.Combine(Application.StartupPath, "settings.txt");
+        public static string configfile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "settings.txt");
 
         public void loadconfig()
         {

@@ -60,7 +60,8 @@ namespace WiFi_TH
 
             // No translation database is shipped, so lanconn stays null and texts stay English.
             globalclass.lanconn = null;
-            globalclass.dbconn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Path.Combine(Application.StartupPath, dbfile));
+            // |DataDirectory| is the program's folder.
+            globalclass.dbconn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=|DataDirectory|\\" + dbfile);
             globalclass.dbconn.Open();
 
             this.IsMdiContainer = true;
