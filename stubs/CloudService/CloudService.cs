@@ -20,7 +20,8 @@ namespace CloudService
   --port N      port on 127.0.0.1 (default 8090; 0 picks a free one)   prints 'url http://127.0.0.1:N'
   --sensors F   registered sensors, one 'MAC,accountid,sensorid' a line (# comments)
   --sensor S    one registered sensor 'MAC,accountid,sensorid'
-  --key KEY     the service key callers must send (default CLOUD_SERVICE_KEY)";
+  --key KEY     the service key callers must send (default CLOUD_SERVICE_KEY)
+  'quit' on stdin ends it";
 
         static string sensorsFile, key = "CLOUD_SERVICE_KEY";
         static readonly List<string> sensors = new List<string>();
@@ -54,6 +55,8 @@ namespace CloudService
             http.Start();
             Console.WriteLine("url http://127.0.0.1:" + port);
             Console.Out.Flush();
+            // "quit" on stdin ends the program (for tests).
+            new System.Threading.Thread(() => { string l; while ((l = Console.In.ReadLine()) != null) if (l.Trim() == "quit") Environment.Exit(0); }) { IsBackground = true }.Start();
             while (true)
             {
                 HttpListenerContext ctx = http.GetContext();
