@@ -38,8 +38,8 @@ namespace WiFi_TH
         {
             // Brand values the pages read (Config is 003's class).
             Config.softwarename = "WiFi Sensor Software";
-            Config.sensorname = "WiFi Sensor";
-            Config.sensortitlename = "WiFi Sensor";
+            Config.sensorname = "sensor";
+            Config.sensortitlename = "Sensor";
             Config.imgprefix = "";
             Config.skipsections = "";
             Config.redval = -1;
