@@ -91,7 +91,7 @@ namespace WiFi_TH
                             }
                             else
                             {
-                                panel.BackgroundImage = (Image) Resources.ResourceManager.GetObject("sensor_small_red_f_" + label3.Text.ToString().ToLower().Replace("el-wifi-", "").Replace("+", "plus"));
+                                panel.BackgroundImage = (Image) Resources.ResourceManager.GetObject("sensor_small_f_red_" + label3.Text.ToString().ToLower().Replace("el-wifi-", "").Replace("+", "plus"));
                             }
                         }
                     }
@@ -123,7 +123,7 @@ namespace WiFi_TH
                             }
                             else
                             {
-                                panel.BackgroundImage = (Image) Resources.ResourceManager.GetObject("sensor_small_red_f_" + label3.Text.ToString().ToLower().Replace("el-wifi-", "").Replace("+", "plus"));
+                                panel.BackgroundImage = (Image) Resources.ResourceManager.GetObject("sensor_small_f_red_" + label3.Text.ToString().ToLower().Replace("el-wifi-", "").Replace("+", "plus"));
                             }
                         }
                     }
@@ -166,7 +166,7 @@ namespace WiFi_TH
                 }
                 else
                 {
-                    panel.BackgroundImage = (Image) Resources.ResourceManager.GetObject("sensor_med_red_f_" + label3.Text.ToString().ToLower().Replace("el-wifi-", "").Replace("+", "plus").Replace("+", "plus"));
+                    panel.BackgroundImage = (Image) Resources.ResourceManager.GetObject("sensor_med_f_red_" + label3.Text.ToString().ToLower().Replace("el-wifi-", "").Replace("+", "plus").Replace("+", "plus"));
                 }
             }
         }

@@ -5,10 +5,8 @@ using System.IO.Ports;
 using System.Windows.Forms;
 using System.Xml.XPath;
 using System.Linq;
-using rbyte.RebootByte;
 using System.Globalization;
 using System.Media;
-using wifi_th;
 
 namespace WiFi_TH
 {

@@ -936,10 +936,7 @@ namespace WiFi_TH
             {
                 globalclass.newsession = true;
             }
-            // ToInt32 here uses the current culture and throws on empty or non-integer text. The
-            // text boxes are ReadOnly and hold a whole number from the list, the slider or the
-            // stored value.
-            globalclass.humidmin = System.Convert.ToInt32(lowalarmval.Text);
+            globalclass.humidmin = System.Convert.ToSingle(lowalarmval.Text, System.Globalization.CultureInfo.InvariantCulture);
             if (lowalarmval.Enabled == true)
             {
                 if (globalclass.humidminalarm != 1)
@@ -961,7 +958,7 @@ namespace WiFi_TH
             {
                 globalclass.newsession = true;
             }
-            globalclass.humidmax = System.Convert.ToInt32(highalarmval.Text);
+            globalclass.humidmax = System.Convert.ToSingle(highalarmval.Text, System.Globalization.CultureInfo.InvariantCulture);
             if (highalarmval.Enabled == true)
             {
                 if (globalclass.humidmaxalarm != 1)

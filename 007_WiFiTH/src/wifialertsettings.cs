@@ -1,0 +1,222 @@
+using System;
+using System.Data;
+using System.Data.OleDb;
+using System.Drawing;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace WiFi_TH
+{
+    /// <summary>
+    /// Changing alert modules' settings over WiFi (sensor list, Configure on alert modules): the
+    /// name of one module, and for one or several the audio alarm (tone, volume), the visual alarm
+    /// and the auto-mute time. It loads the first selected module's stored settings; Next saves the
+    /// page into globalclass (sensorname, audioalert, alertsound "Audio N", alertvol, visualalert,
+    /// alertmute) and goes on to wifisuccess, which writes the sensorsup rows.
+    /// </summary>
+    public class wifialertsettings : Form
+    {
+        outerwin m_parent;
+        private string[] sensornos;
+        private TextBox wifithname;
+        private CheckBox audio, visalarm;
+        private ComboBox tonelist, mutelist;
+        private NumericUpDown volume;
+        private Panel nextoff, backoff, canceloff;
+
+        // Auto-mute times offered, in seconds (as the USB alert settings page).
+        private static readonly int[] mutes = { 0, 30, 60, 300, 600, 900, 1800, 2700, 3600 };
+
+        public wifialertsettings(outerwin outr)
+        {
+            m_parent = outr;
+            sensornos = globalclass.sensorlistvals.Split(',');
+            this.BackgroundImage = new Bitmap(Properties.Resources.backgroundbig);
+            this.BackgroundImageLayout = ImageLayout.Stretch;
+            this.BackColor = Color.FromArgb(65, 65, 65);
+            this.ClientSize = new Size(800, 489);
+            this.FormBorderStyle = FormBorderStyle.None;
+            this.ShowInTaskbar = false;
+            this.StartPosition = FormStartPosition.Manual;
+            this.Name = "wifialertsettings";
+            this.Text = "wifialertsettings";
+
+            Label title = addlabel("label1", Config.getTrans("alertsettings", "", "GENERAL SETTINGS"), 40, 25, 500, 35);
+            title.Font = new Font("Franklin Gothic Medium", 18F);
+            title.ForeColor = Config.getColour();
+            addlabel("namelab", Config.getTrans("alertsettings", "", "Name"), 60, 90, 180, 25);
+            wifithname = new TextBox();
+            wifithname.Name = "wifithname";
+            wifithname.MaxLength = 12;
+            wifithname.SetBounds(250, 90, 200, 25);
+            this.Controls.Add(wifithname);
+            audio = addcheck("audio", Config.getTrans("alertsettings", "", "Audio Alarm"), 60, 140);
+            addlabel("tonelab", Config.getTrans("alertset", "", "Tone"), 80, 175, 160, 25);
+            tonelist = new ComboBox();
+            tonelist.Name = "tonelist";
+            tonelist.DropDownStyle = ComboBoxStyle.DropDownList;
+            for (int i = 1; i <= 9; i++) tonelist.Items.Add("Audio " + i);
+            tonelist.SetBounds(250, 175, 200, 25);
+            this.Controls.Add(tonelist);
+            addlabel("volumelab", Config.getTrans("alertset", "", "Volume"), 80, 210, 160, 25);
+            volume = new NumericUpDown();
+            volume.Name = "volume";
+            volume.Minimum = 1;
+            volume.Maximum = 10;
+            volume.SetBounds(250, 210, 80, 25);
+            this.Controls.Add(volume);
+            visalarm = addcheck("visalarm", Config.getTrans("alertsettings", "", "Visual Alarm"), 60, 255);
+            addlabel("mutelab", Config.getTrans("alertsettings", "", "Alert Auto Mute"), 60, 300, 180, 25);
+            mutelist = new ComboBox();
+            mutelist.Name = "mutelist";
+            mutelist.DropDownStyle = ComboBoxStyle.DropDownList;
+            foreach (int m in mutes)
+                mutelist.Items.Add(m == 0 ? Config.getTrans("alertsettings", "", "None") : m < 60 ? m + " " + Config.getTrans("itemlist", "", "Seconds") : m == 60 ? "1 " + Config.getTrans("itemlist", "", "Minute") : m < 3600 ? m / 60 + " " + Config.getTrans("itemlist", "", "Minutes") : "1 " + Config.getTrans("itemlist", "", "Hour"));
+            mutelist.SetBounds(250, 300, 200, 25);
+            this.Controls.Add(mutelist);
+
+            canceloff = addbutton("canceloff", Properties.Resources.new_cancel, Config.getTrans("alertsettings", "", "Cancel"), 509, canceloff_Click);
+            backoff = addbutton("backoff", Properties.Resources.new_back, Config.getTrans("alertsettings", "", "Back"), 601, backoff_Click);
+            nextoff = addbutton("nextoff", Properties.Resources.new_next, Config.getTrans("alertsettings", "", "Next"), 692, nextoff_Click);
+
+            this.Load += new EventHandler(wifialertsettings_Load);
+            this.Shown += new EventHandler(wifialertsettings_Shown);
+        }
+
+        private Label addlabel(string name, string text, int x, int y, int w, int h)
+        {
+            Label l = new Label();
+            l.Name = name;
+            l.Text = text;
+            l.BackColor = Color.Transparent;
+            l.ForeColor = Color.White;
+            l.Font = new Font("Franklin Gothic Medium", 11.25F);
+            l.SetBounds(x, y, w, h);
+            this.Controls.Add(l);
+            return l;
+        }
+
+        private CheckBox addcheck(string name, string text, int x, int y)
+        {
+            CheckBox c = new CheckBox();
+            c.Name = name;
+            c.Text = text;
+            c.BackColor = Color.Transparent;
+            c.ForeColor = Color.White;
+            c.Font = new Font("Franklin Gothic Medium", 11.25F);
+            c.SetBounds(x, y, 250, 25);
+            this.Controls.Add(c);
+            return c;
+        }
+
+        private Panel addbutton(string name, Image img, string text, int x, EventHandler click)
+        {
+            Panel p = new Panel();
+            p.Name = name;
+            p.BackColor = Color.Transparent;
+            p.BackgroundImage = img;
+            p.BackgroundImageLayout = ImageLayout.Stretch;
+            p.Cursor = Cursors.Hand;
+            p.SetBounds(x, 443, 91, 29);
+            p.Click += click;
+            Label l = new Label();
+            l.Name = name.Replace("off", "butlab");
+            l.Text = text;
+            l.ForeColor = Color.White;
+            l.BackColor = Color.Transparent;
+            l.TextAlign = ContentAlignment.MiddleCenter;
+            l.SetBounds(0, 0, 91, 29);
+            l.Click += click;
+            p.Controls.Add(l);
+            this.Controls.Add(p);
+            return p;
+        }
+
+        private void wifialertsettings_Load(object sender, EventArgs e)
+        {
+            DataTable t = new DataTable();
+            OleDbCommand cmd = new OleDbCommand("SELECT * from sensors where sensorno = ?", globalclass.dbconn);
+            cmd.Parameters.AddWithValue("@sensorno", Convert.ToInt32(sensornos[0]));
+            OleDbDataAdapter ad = new OleDbDataAdapter(cmd);
+            ad.Fill(t);
+            ad.Dispose();
+            DataRow r = t.Rows[0];
+            globalclass.sensortype = r["sensortype"].ToString();
+            globalclass.sensorname = r["sensorname"].ToString();
+            globalclass.minsensorfv = r["firmwareversion"].ToString();
+            globalclass.alertvol = r["alertvol"] == DBNull.Value ? 0 : Convert.ToInt32(r["alertvol"]);
+            globalclass.audioalert = globalclass.alertvol > 0;
+            globalclass.alertsound = "Audio " + (r["alerttone"] == DBNull.Value ? 1 : Math.Max(1, Convert.ToInt32(r["alerttone"])));
+            globalclass.visualalert = r["visualalert"] != DBNull.Value && Convert.ToBoolean(r["visualalert"]);
+            globalclass.alertmute = r["alertmute"] == DBNull.Value ? 0 : Convert.ToInt32(r["alertmute"]);
+
+            bool several = sensornos.Length > 1;
+            wifithname.Text = several ? sensornos.Length + " " + Config.getTrans("alertsettings", "", "alert modules") : globalclass.sensorname;
+            wifithname.Enabled = !several;
+            audio.Checked = globalclass.audioalert;
+            tonelist.SelectedIndex = Math.Min(9, Convert.ToInt32(globalclass.alertsound.Replace("Audio", "").Trim())) - 1;
+            volume.Value = Math.Max(1, Math.Min(10, globalclass.alertvol == 0 ? 5 : globalclass.alertvol));
+            visalarm.Checked = globalclass.visualalert;
+            mutelist.SelectedIndex = Math.Max(0, Array.IndexOf(mutes, globalclass.alertmute));
+        }
+
+        private void wifialertsettings_Shown(object sender, EventArgs e)
+        {
+            if (m_parent.ff != null)
+            {
+                m_parent.ff.Unfreeze(true);
+                m_parent.ff = null;
+            }
+            m_parent.Cursor = Cursors.Default;
+        }
+
+        private void nextoff_Click(object sender, EventArgs e)
+        {
+            if (wifithname.Enabled)
+            {
+                if (wifithname.Text.Trim() == "")
+                {
+                    MessageBox.Show(Config.getTrans("msgbox", "", "You have not entered a name for the alert module"), Config.getTrans("msgboxlabel", "", "Missing Name"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                if (!globalclass.checkValidCharacters(wifithname.Text))
+                {
+                    MessageBox.Show(Config.getTrans("msgbox", "", "You have not entered a valid sensor name, it must be alphanumeric or the following symbols: -+*#_.()@&"), Config.getTrans("msgboxlabel", "", "Invalid Sensor Name"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                globalclass.sensorname = wifithname.Text.Trim();
+            }
+            globalclass.audioalert = audio.Checked;
+            globalclass.alertsound = tonelist.Text;
+            globalclass.alertvol = Convert.ToInt32(volume.Value);
+            globalclass.visualalert = visalarm.Checked;
+            globalclass.alertmute = mutes[mutelist.SelectedIndex];
+            nextoff.BackgroundImage = Properties.Resources.new_next_on;
+            this.Refresh();
+            Thread.Sleep(200);
+            m_parent.Cursor = Cursors.WaitCursor;
+            m_parent.ff = new FormFreezer(this, m_parent, true);
+            m_parent.showwifisuccess();
+            nextoff.BackgroundImage = Properties.Resources.new_next;
+        }
+
+        private void backoff_Click(object sender, EventArgs e)
+        {
+            backoff.BackgroundImage = Properties.Resources.new_back_on;
+            this.Refresh();
+            Thread.Sleep(200);
+            m_parent.hidewifisettings();
+        }
+
+        private void canceloff_Click(object sender, EventArgs e)
+        {
+            canceloff.BackgroundImage = Properties.Resources.new_cancel_on;
+            this.Refresh();
+            Thread.Sleep(200);
+            if (!m_parent.cancelit1())
+            {
+                canceloff.BackgroundImage = Properties.Resources.new_cancel;
+            }
+        }
+    }
+}
