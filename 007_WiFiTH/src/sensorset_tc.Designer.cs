@@ -176,6 +176,7 @@ namespace WiFi_TH
       this.lowalarmval.Size = new System.Drawing.Size(80, 15);
       this.lowalarmval.TabIndex = 58;
       this.lowalarmval.Text = "0.0";
+      this.lowalarmval.TextChanged += new System.EventHandler(this.lowalarmval_TextChanged);
       this.lowalarmval.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_KeyPress);
       this.lowalarmval.Leave += new System.EventHandler(this.lowalarmval_Leave);
       // 
@@ -203,6 +204,7 @@ namespace WiFi_TH
       this.highalarmval.Size = new System.Drawing.Size(80, 15);
       this.highalarmval.TabIndex = 58;
       this.highalarmval.Text = "20.0";
+      this.highalarmval.TextChanged += new System.EventHandler(this.highalarmval_TextChanged);
       this.highalarmval.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox_KeyPress);
       this.highalarmval.Leave += new System.EventHandler(this.highalarmval_Leave);
       // 

@@ -696,7 +696,7 @@ namespace WiFi_TH
                     case "EL-WiFi-T+":
                         globalclass.channel1name = Config.getTrans("misc", "", "Temperature");
                         break;
-                    case "El-WiFi-TH":
+                    case "EL-WiFi-TH":
                     case "EL-WiFi-TH+":
                     case "EL-WiFi-THP":
                     case "EL-WiFi-THP+":
