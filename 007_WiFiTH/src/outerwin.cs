@@ -71,6 +71,7 @@ namespace WiFi_TH
             this.StartPosition = FormStartPosition.CenterScreen;
             this.BackColor = Config.getBGColour();
             this.Text = Config.softwarename;
+            this.Icon = Config.getIcon();
             this.Name = "outerwin";
             this.Load += new EventHandler(outerwin_Load);
             this.FormClosing += new FormClosingEventHandler(outerwin_FormClosing);
