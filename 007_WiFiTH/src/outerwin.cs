@@ -23,6 +23,7 @@ namespace WiFi_TH
         /// </summary>
         public FormFreezer ff;
 
+        public serialportform sport;
         public NewUDPListener listener;
         public home homepage;
         /// <summary>The pages of the flow in progress, the one showing last.</summary>
@@ -81,7 +82,9 @@ namespace WiFi_TH
         {
             measure();
             // One hidden serial form serves every page; its handles must exist for BeginInvoke.
-            createsport();
+            sport = new serialportform(this);
+            IntPtr h = sport.Handle;
+            foreach (Control c in sport.Controls) h = c.Handle;
             startlistener();
             homepage = new home(this);
             homepage.MdiParent = this;
@@ -105,9 +108,6 @@ namespace WiFi_TH
             base.OnMove(e);
             if (IsHandleCreated) measure();
         }
-
-        partial void createsport();
-        partial void closesport();
 
         /// <summary>The listener is a hidden form; its Load starts listening on UDP 8010.</summary>
         private void startlistener()
@@ -146,7 +146,7 @@ namespace WiFi_TH
                     Thread.Sleep(20);
                 }
             }
-            closesport();
+            if (sport != null) sport.tryClose();
         }
 
         protected override void OnFormClosed(FormClosedEventArgs e)

@@ -6,21 +6,6 @@ namespace WiFi_TH
     // The members of outerwin that open the set-up and WiFi-settings pages.
     public partial class outerwin
     {
-        public serialportform sport;
-
-        /// <summary>One hidden serial form serves every page; its handles must exist for BeginInvoke.</summary>
-        partial void createsport()
-        {
-            sport = new serialportform(this);
-            IntPtr h = sport.Handle;
-            foreach (Control c in sport.Controls) h = c.Handle;
-        }
-
-        partial void closesport()
-        {
-            if (sport != null) sport.tryClose();
-        }
-
         public void showsettings()
         {
             // [usb-setup] shows alertsettings(this, sport) for EL-WiFi-ALERT, else settings(this, sport) here.
