@@ -215,7 +215,7 @@ namespace FieldUpdate
                         
                         globalclass.sensorfv = splitString[1].Trim();
                         globalclass.sensorhv = splitString[0].Trim().Replace("#VR:1:HV", "");
-                        globalclass.sensorsys = splitString[2].ToString().Replace("*", " / ").Replace("M","") + " / " + splitString[4].ToString().Replace("TB", "");
+                        globalclass.sensorsys = splitString[2].ToString().Replace("*", " / ") + " / " + splitString[4].ToString().Replace("TB", "");
                         string tempsf = "";
                         // Keeps '.' and digits and drops other characters (Convert.ToByte throws
                         // on them and the catch skips them). At the first digit, unless doingfinal
