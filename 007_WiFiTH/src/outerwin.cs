@@ -86,6 +86,7 @@ namespace WiFi_TH
             IntPtr h = sport.Handle;
             foreach (Control c in sport.Controls) h = c.Handle;
             startlistener();
+            starttcp();
             homepage = new home(this);
             homepage.MdiParent = this;
             homepage.Location = new Point(0, 0);
@@ -146,6 +147,7 @@ namespace WiFi_TH
                     Thread.Sleep(20);
                 }
             }
+            stoptcp();
             if (sport != null) sport.tryClose();
         }
 

@@ -13,6 +13,7 @@ namespace WiFi_TH
         public static bool executeNonQuery(string sql, string[] names, ArrayList values, int sensorid) { throw new NotImplementedException("[graph]"); }
         public static bool replaceSQLdata(int sensorid) { throw new NotImplementedException("[graph]"); }
         public static bool replaceSQLdata(int sensorid, bool b) { throw new NotImplementedException("[graph]"); }
+        public static bool checkSensorTab(int sensorid) { throw new NotImplementedException("[graph]"); }
         public static void deleteAllData(int sensorid) { throw new NotImplementedException("[graph]"); }
         public static bool createSQLData(int sensorid, bool b) { throw new NotImplementedException("[graph]"); }
         public static void getSensorInfo(string connStr, ref DataRow loggersRow, DataRow sensorsRow) { throw new NotImplementedException("[graph]"); }
