@@ -1520,7 +1520,7 @@ namespace WiFi_TH
                                 // The second argument depends on Config.softwarename: a fixed tag
                                 // for "Wireless Setup", the name itself for other names, and none
                                 // for the default name. The path is quoted so spaces survive.
-                                bool isOtherProduct = Config.softwarename != "Wifi Sensor Software";
+                                bool isOtherProduct = Config.softwarename != "WiFi Sensor Software";
                                 if (isOtherProduct)
                                 {
                                     bool isWirelessSetup = Config.softwarename == "Wireless Setup";
@@ -1563,7 +1563,7 @@ namespace WiFi_TH
                         {
                             // Text files are passed straight to the tool without waiting, so the
                             // form stays usable.
-                            bool isOtherProduct = Config.softwarename != "Wifi Sensor Software";
+                            bool isOtherProduct = Config.softwarename != "WiFi Sensor Software";
                             if (isOtherProduct)
                             {
                                 bool isWirelessSetup = Config.softwarename == "Wireless Setup";

@@ -288,7 +288,7 @@ namespace WiFi_TH
 
         public void showdaterange(int sensorid)
         {
-            // [graph] shows daterange(this, sensorid) here.
+            showpage(new daterange(this, sensorid));
         }
 
         public void hidedaterange() { backpage(); }
