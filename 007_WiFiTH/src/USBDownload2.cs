@@ -81,6 +81,8 @@ namespace WiFi_TH
                 return;
             }
 
+            // The default folder, Documents\<software name>, may not exist yet.
+            System.IO.Directory.CreateDirectory(folder);
             SensorStorage storage = new SensorStorage(comms, this);
             List<SensorStorageSession> sessions = storage.findSessions(dateadjust);
             progress.Maximum = Math.Max(sessions.Count, 1);
