@@ -272,12 +272,12 @@ namespace WiFi_TH
 
         public void showUSBDownload1()
         {
-            // [usb-download] shows USBDownload1(this) here.
+            showpage(new USBDownload1(this));
         }
 
         public void showUSBSuccess(bool cloud)
         {
-            // [usb-download] shows USBDownloadSuccess(this, cloud) here.
+            showpage(new USBDownloadSuccess(this, cloud));
         }
 
         public void closeit() { gohome(); }
