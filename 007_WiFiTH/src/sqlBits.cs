@@ -309,9 +309,11 @@ namespace WiFi_TH
                 if (rows.Rows.Count == 0) return "";
                 Directory.CreateDirectory(globalclass.temppath);
                 string csv = Path.Combine(globalclass.temppath, Path.GetFileNameWithoutExtension(sdfPath) + ".csv");
-                // The sensor's name, unit and type give the header; col 0 is the reading's number,
-                // col 1 its time, then the channels with their units, as the graph program reads them.
-                string name = "Sensor", unit = "°C", type = "";
+                // As the text exports: "<name>,Time,Temperature(°C|°F)[,Humidity(%RH)]", then
+                // "<n>,<yyyy-MM-dd HH:mm:ss>,<t>[,<h>]"; readings are stored in °C.
+                string name = "";
+                int unit = 1;
+                bool hum = false;
                 OleDbDataAdapter sa = new OleDbDataAdapter("SELECT sensorname, tempunit, sensortype from sensors where sensorid = ?", globalclass.dbconn);
                 sa.SelectCommand.Parameters.AddWithValue("?", rows.Rows[0]["sensorid"]);
                 DataTable sensor = new DataTable();
@@ -320,19 +322,18 @@ namespace WiFi_TH
                 if (sensor.Rows.Count > 0)
                 {
                     name = sensor.Rows[0][0].ToString();
-                    unit = sensor.Rows[0][1].ToString() == "0" ? "°F" : "°C";
-                    type = sensor.Rows[0][2].ToString();
+                    if (sensor.Rows[0][1] != DBNull.Value) unit = Convert.ToInt32(sensor.Rows[0][1]);
+                    hum = sensor.Rows[0][2].ToString().ToUpper().Contains("TH");
                 }
-                string second = type.EndsWith("TH") ? "Humidity (%RH)" : type.Contains("DT") ? "Temperature 2 (" + unit + ")" : "";
                 StreamWriter w = new StreamWriter(csv, false, Encoding.Default);
-                w.WriteLine(name + ",Time,Temperature (" + unit + ")" + (second != "" ? "," + second : ""));
-                int n = 0;
-                foreach (DataRow r in rows.Rows)
+                w.Write(name.Replace(",", " ") + ",Time,Temperature(" + (unit == 1 ? "°C" : "°F") + ")" + (hum ? ",Humidity(%RH)" : "") + "\r\n");
+                for (int i = 0; i < rows.Rows.Count; i++)
                 {
-                    n++;
-                    w.Write(n + "," + Convert.ToDateTime(r[0]).ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "," + Convert.ToDouble(r[1]).ToString(CultureInfo.InvariantCulture));
-                    if (second != "") w.Write("," + (r[2] == DBNull.Value ? "" : Convert.ToDouble(r[2]).ToString(CultureInfo.InvariantCulture)));
-                    w.WriteLine();
+                    DataRow r = rows.Rows[i];
+                    double t = Convert.ToDouble(r[1]);
+                    if (unit != 1) t = NewUDPListener.ctof(t);
+                    w.Write((i + 1).ToString() + "," + Convert.ToDateTime(r[0]).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "," + t.ToString(CultureInfo.InvariantCulture)
+                        + (hum ? "," + (r[2] == DBNull.Value ? "0" : Convert.ToDouble(r[2]).ToString(CultureInfo.InvariantCulture)) : "") + "\r\n");
                 }
                 w.Close();
                 return csv;
