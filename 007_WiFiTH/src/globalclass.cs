@@ -96,11 +96,11 @@ namespace WiFi_TH
         public static string realhostip;
         public static string sensorip;
         public static string subnet;
-        public static string staticipaddr;
-        public static string staticgateway;
-        public static string staticsubnet;
-        public static string lockapmac;
-        public static string networkadaptor;
+        public static string staticipaddr = "";
+        public static string staticgateway = "";
+        public static string staticsubnet = "";
+        public static string lockapmac = "";
+        public static string networkadaptor = "";
         public static string entusername;
         public static string entpassword;
         public static string entauthentication;

@@ -223,7 +223,7 @@ namespace WiFi_TH
         /// <summary>Set up a sensor over USB (whereto "") or download its data (whereto "usb").</summary>
         public void showconnect(string whereto)
         {
-            // [usb-setup] shows connect(this, sport, whereto) here.
+            openconnect(whereto);
         }
 
         public void showconnectcloud()
@@ -243,17 +243,17 @@ namespace WiFi_TH
 
         public void shownetworks()
         {
-            // [usb-setup] shows networks(this, sport, <the connect page>) here.
+            opennetworks();
         }
 
         public void shownetadvanced()
         {
-            // [usb-setup] shows netadvanced here, then networks.runTest().
+            opennetadvanced();
         }
 
         public void showsuccess()
         {
-            // [usb-setup] shows the success page (the final save) here.
+            opensuccess();
         }
 
         /// <summary>Cancel in the set-up: true when the user abandons it (back home).</summary>
@@ -309,6 +309,7 @@ namespace WiFi_TH
         /// <summary>Cancel in the WiFi settings flow: true when the user abandons it.</summary>
         public bool cancelit1()
         {
+            if (usbflow) return cancelit();
             if (MessageBox.Show(Config.getTrans("msgbox", "", "Are you sure you want to cancel the sensor update?"), Config.getTrans("msgboxlabel", "", "Cancel Update"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 closeto(existing);

@@ -8,7 +8,10 @@ namespace WiFi_TH
     {
         public void showsettings()
         {
-            // [usb-setup] shows alertsettings(this, sport) for EL-WiFi-ALERT, else settings(this, sport) here.
+            if (globalclass.sensortype == "EL-WiFi-ALERT")
+                showpage(new alertsettings(this, sport));
+            else
+                showpage(new settings(this, sport));
         }
 
         public void hidesettings() { backpage(); }
@@ -19,8 +22,10 @@ namespace WiFi_TH
                 showpage(new alertset(this, sport));
             else
             {
-                // [usb-setup] shows sensorset_tc(this, 1) for EL-WiFi-TC/DTC/DTP+, else the
-                // temperature-alarm page for T/TP/TH types here.
+                if (globalclass.sensortype == "EL-WiFi-TC" || globalclass.sensortype == "EL-WiFi-DTC" || globalclass.sensortype == "EL-WiFi-DTP+")
+                    showpage(new sensorset_tc(this, 1));
+                else
+                    opensensorset();
             }
         }
 
@@ -30,7 +35,7 @@ namespace WiFi_TH
         {
             if (globalclass.sensortype == "EL-WiFi-DTC" || globalclass.sensortype == "EL-WiFi-DTP+")
             {
-                // [usb-setup] shows sensorset_tc(this, 2) here.
+                showpage(new sensorset_tc(this, 2));
             }
             else
                 showpage(new sensorset2(this));
@@ -38,10 +43,10 @@ namespace WiFi_TH
 
         public void hidesensorset2() { backpage(); }
 
-        public void showwifisensorset2() { showpage(new wifisensorset2(this)); }
+        public void showwifisensorset2() { if (usbflow) showsensorset2(); else showpage(new wifisensorset2(this)); }
         public void hidewifisensorset() { backpage(); }
         public void hidewifisensorset2() { backpage(); }
-        public void showwifisuccess() { showpage(new wifisuccess(this)); }
+        public void showwifisuccess() { if (usbflow) showsuccess(); else showpage(new wifisuccess(this)); }
 
     }
 }
