@@ -228,7 +228,7 @@ namespace WiFi_TH
 
         public void showconnectcloud()
         {
-            // [cloud-setup] shows connect_cloud(this, sport) here.
+            openconnectcloud();
         }
 
         public void showexisting()

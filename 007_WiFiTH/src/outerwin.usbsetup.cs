@@ -15,7 +15,7 @@ namespace WiFi_TH
         /// <summary>True while the pages shown are those of a set-up over USB.</summary>
         public bool usbflow
         {
-            get { return pages.Exists(p => p is connect); }
+            get { return pages.Exists(p => p is connect || p is connect_cloud); }
         }
 
         /// <summary>A set-up starts without a port, so connect looks for the sensor.</summary>
@@ -29,6 +29,12 @@ namespace WiFi_TH
         {
             startsetup();
             showpage(new connect(this, sport, whereto));
+        }
+
+        private void openconnectcloud()
+        {
+            startsetup();
+            showpage(new connect_cloud(this, sport));
         }
 
         private void opennetworks()

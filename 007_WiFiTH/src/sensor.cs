@@ -122,6 +122,11 @@ namespace WiFi_TH
 
         private void sensor_Shown(object sender, EventArgs e)
         {
+            // The list sizes this view from outerwin's border widths; where those read 0 (Mono
+            // without a window manager) it would overhang the MDI client, so it takes the client's size.
+            if (MdiParent != null)
+                foreach (Control c in MdiParent.Controls)
+                    if (c is MdiClient) Size = c.ClientSize;
             place();
             pickart();
             if (m_parent.ff != null)
