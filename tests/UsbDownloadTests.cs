@@ -25,6 +25,8 @@ namespace Tests
 
         readonly string dir = Path.Combine(Path.GetTempPath(), "usbdownload-" + Guid.NewGuid().ToString("N"));
         readonly List<Process> procs = new List<Process>();
+        // Shared settings this class changes, put back when each test ends.
+        readonly string configfile = databits.configfile, temppath = globalclass.temppath, tz = Environment.GetEnvironmentVariable("TZ");
         outerwin w;
 
         public UsbDownloadTests()
@@ -40,7 +42,9 @@ namespace Tests
                 try { p.StandardInput.WriteLine("quit"); } catch (Exception) { }
                 if (!p.WaitForExit(3000)) p.Kill();
             }
-            Environment.SetEnvironmentVariable("TZ", null);
+            databits.configfile = configfile;
+            globalclass.temppath = temppath;
+            Environment.SetEnvironmentVariable("TZ", tz);
             TimeZoneInfo.ClearCachedData();
             try { Directory.Delete(dir, true); } catch (IOException) { }
         }
