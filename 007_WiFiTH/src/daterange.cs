@@ -1439,7 +1439,9 @@ namespace WiFi_TH
                     label.Top = top;
                     label.Left = 0;
                     label.Width = Convert.ToInt32(310.0 * scaleval);
-                    label.Height = Convert.ToInt32(12.0 * scaleval);
+                    // 15 px: Mono draws no text in a label lower than its font's line (14 px
+                    // at 9 pt), where Windows clipped it.
+                    label.Height = Convert.ToInt32(15.0 * scaleval);
                     label.AutoSize = false;
                     label.TextAlign = ContentAlignment.TopLeft;
                     label.ForeColor = Config.getColour();
@@ -1461,7 +1463,7 @@ namespace WiFi_TH
                     label.Top = top;
                     label.Left = Convert.ToInt32(310.0 * scaleval);
                     label.Width = Convert.ToInt32(120.0 * scaleval);
-                    label.Height = Convert.ToInt32(12.0 * scaleval);
+                    label.Height = Convert.ToInt32(15.0 * scaleval);
                     label.AutoSize = false;
                     label.ForeColor = Config.getColour();
                     label.TextAlign = ContentAlignment.TopRight;
@@ -1469,7 +1471,7 @@ namespace WiFi_TH
                     label.Click += readings_click;
                     label.Cursor = Cursors.Hand;
                     this.panel1.Controls.Add(label);
-                    // Rows are 14 scaled px apart for 12 px labels.
+                    // Rows are 14 scaled px apart, so a label overlaps the next row by 1 px.
                     top += Convert.ToInt32(14.0 * scaleval);
                 }
             }
