@@ -83,7 +83,8 @@ namespace WiFi_TH
                         if (f.Length >= 5 && !line.Contains("time") && Convert.ToUInt32(f[3]) >= samplestart) continue;
                         keep.Add(line);
                     }
-                    File.WriteAllText(file, string.Join("\r\n", keep.ToArray()) + "\r\n", Encoding.Default);
+                    // as bytes: no byte-order mark before the header (Mono's Encoding.Default is UTF-8)
+                    File.WriteAllBytes(file, Encoding.Default.GetBytes(string.Join("\r\n", keep.ToArray()) + "\r\n"));
                     return true;
                 }
                 catch (Exception e)
@@ -236,7 +237,7 @@ namespace WiFi_TH
                 if (unit != 1) t = NewUDPListener.ctof(t);
                 sb.Append((i + 1).ToString() + "," + rows[i][0] + "," + t.ToString(CultureInfo.InvariantCulture) + (hum ? "," + rows[i][2] : "") + "\r\n");
             }
-            File.WriteAllText(file, sb.ToString(), Encoding.Default);
+            File.WriteAllBytes(file, Encoding.Default.GetBytes(sb.ToString()));
         }
     }
 }
