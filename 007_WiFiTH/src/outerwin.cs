@@ -233,7 +233,8 @@ namespace WiFi_TH
 
         public void showexisting()
         {
-            // [sensorlist] shows sensorlist(this) here and keeps it in existing.
+            existing = new sensorlist(this);
+            showpage(existing);
         }
 
         // ---- set-up over USB ----
@@ -295,12 +296,12 @@ namespace WiFi_TH
 
         public void showwifisettings()
         {
-            // [wifi-config] shows the WiFi settings page for globalclass.sensorlistvals here.
+            showpage(new wifisettings(this));
         }
 
         public void showwifialertsettings()
         {
-            // [wifi-config] shows the WiFi alert-module settings page here.
+            showpage(new wifialertsettings(this));
         }
 
         /// <summary>Ends the WiFi settings flow, back to the sensor list.</summary>
