@@ -231,6 +231,26 @@ namespace Tests
         }
 
         [Fact]
+        public void SensorWhoseMacHasDataHasItArchivedWhenTheUserChoosesArchive()
+        {
+            // Set up on this PC before: its row and its data file (beside the program) with two readings.
+            string data = Path.Combine(Application.StartupPath, "sensor905.wdf");
+            File.WriteAllText(data, "date time,temperature,humidity,samplestart,received time\r\n2026-12-1 10:0:0,21.5,45,0,2026-12-1 10:1:0\r\n2026-12-1 10:1:0,21.6,46,1,2026-12-1 10:2:0\r\n");
+            string archive = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "WiFi Sensor Software");
+            Start("--mac", "00.11.22.33.44.06", "--networks", "TestNet:-55:S3");
+            Sql("insert into sensors(sensorid,sensorno,so,macaddress,sensorname) values (905,1,1,'00.11.22.33.44.06','Old')");
+            ToNetworks(w.homepage.setupbut);
+            string[] archived = Directory.GetFiles(archive, "oldsensor905_*.txt");
+            string text = string.Join("\n", archived.Select(File.ReadAllText));
+            foreach (string f in archived) File.Delete(f);
+
+            Assert.False(File.Exists(data));
+            Assert.Single(archived);
+            Assert.Contains("21.6", text);
+            Assert.Equal("0", Sql("select count(*) from sensors where macaddress='00.11.22.33.44.06'"));
+        }
+
+        [Fact]
         public void NetworkTestTheSensorFailsKeepsTheUserOnTheNetworksPage()
         {
             Start("--mac", "00.11.22.33.44.03", "--networks", "TestNet:-55:S3", "--join-fail");
