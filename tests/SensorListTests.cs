@@ -57,6 +57,7 @@ namespace Tests
             Pump(100);
             outerwin.dbfile = "wifith.mdb";
             databits.configfile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "settings.txt");
+            globalclass.sensorview = "normal";
         }
 
         /// <summary>SQL on the test database (sqlite3), each result row split at '|'.</summary>
