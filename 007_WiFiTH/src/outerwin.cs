@@ -57,6 +57,8 @@ namespace WiFi_TH
             globalclass.checknum = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
             globalclass.isFrench = CultureInfo.CurrentCulture.TwoLetterISOLanguageName == "fr";
             globalclass.temppath = Path.Combine(Path.GetTempPath(), Config.softwarename);
+            // The data folder the sensor list and the date-range page list (an installation makes it).
+            Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), Config.softwarename));
             new databits().loadconfig();
 
             // No translation database is shipped, so lanconn stays null and texts stay English.
