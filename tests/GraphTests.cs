@@ -132,10 +132,12 @@ namespace Tests
             Assert.Equal(h, log.Records.Select(r => r.y2List[0]));
         }
 
-        /// <summary>The SQL-mode listener storing a session: open the sensor's file, insert, close.</summary>
+        /// <summary>The SQL-mode listener storing a session: open the sensor's file, at the first reading
+        /// of a session start the file anew, insert, close.</summary>
         void StoreSql(DateTime start, double[] t, double[] h)
         {
             Assert.True(sqlBits.addConnection(id, MacFile));
+            Assert.True(sqlBits.replaceSQLdata(id));
             for (int i = 0; i < t.Length; i++)
                 Assert.True(sqlBits.executeNonQuery("INSERT INTO readings(readingdate,reading1,reading2,samplestart,sensorid) VALUES(@readingdate,@reading1,@reading2,@samplestart,@sensorid)",
                     new[] { "@readingdate", "@reading1", "@reading2", "samplestart", "sensorid" }, new ArrayList { start.AddMinutes(10 * i), t[i], h[i], (uint)i, id }, id));
@@ -175,7 +177,6 @@ namespace Tests
             Ship("blsensor.sdf");
             Start();
             StoreSql(s1, t1, h1);
-            Assert.True(sqlBits.replaceSQLdata(id));       // the listener, at the next session's first reading
             StoreSql(s2, t2, h2);
 
             Label[] rows = GraphPageRows();
@@ -185,6 +186,23 @@ namespace Tests
             Assert.EndsWith(".csv", args[0]);
             Assert.False(File.Exists(args[0]));            // deleted once the program has ended
             AssertReadings(seenFile, s1, t1, h1);
+        }
+
+        [Fact]
+        public void SqlMode_DeleteReadings_ArchivesTheSessionThenDeletesAll()
+        {
+            globalclass.useSQL = true;
+            string live = Path.Combine(app, "Sensor_" + MacFile + ".sdf");
+            made.Add(live);
+            Ship("blsensor.sdf");
+            Start();
+            StoreSql(s1, t1, h1);
+            // the sensor list's "delete readings" without archiving to a folder
+            Assert.True(sqlBits.replaceSQLdata(id, true));
+            Assert.Single(Directory.GetFiles(docs, "Sensor" + MacFile + "_*.sdf"));
+            sqlBits.deleteAllData(id);
+            Assert.Empty(Directory.GetFiles(docs, "Sensor" + MacFile + "_*"));
+            Assert.Equal(0, sqlBits.countReadings(live));
         }
     }
 }
