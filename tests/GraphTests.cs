@@ -204,5 +204,24 @@ namespace Tests
             Assert.Empty(Directory.GetFiles(docs, "Sensor" + MacFile + "_*"));
             Assert.Equal(0, sqlBits.countReadings(live));
         }
+
+        [Fact]
+        public void SqlMode_ListenerStart_TakesTheLastReadingFromTheSensorsFile()
+        {
+            globalclass.useSQL = true;
+            made.Add(Path.Combine(app, "Sensor_" + MacFile + ".sdf"));
+            Ship("blsensor.sdf");
+            Start();
+            StoreSql(s1, t1, h1);
+            win.Close();
+            win.Dispose();
+            Sql("UPDATE sensors SET temperature = NULL");
+            Start();
+            System.Data.DataRow row = NewUDPListener.loggers.Select("sensorid = " + id).Single();
+            Assert.Equal((float)t1[2], row["temperature"]);
+            Assert.Equal((int)h1[2], row["humidity"]);
+            Assert.Equal(s1.AddMinutes(20), row["maxreaddate"]);
+            Assert.Equal(2, row["maxsamplestart"]);
+        }
     }
 }
