@@ -26,7 +26,8 @@ namespace Tests
         readonly string dir = Path.Combine(Path.GetTempPath(), "usbdownload-" + Guid.NewGuid().ToString("N"));
         readonly List<Process> procs = new List<Process>();
         // Shared settings this class changes, put back when each test ends.
-        readonly string configfile = databits.configfile, temppath = globalclass.temppath, tz = Environment.GetEnvironmentVariable("TZ");
+        readonly string configfile = databits.configfile, temppath = globalclass.temppath, tz = Environment.GetEnvironmentVariable("TZ"), cloudUrl = globalclass.cloudUrl;
+        readonly int clouduserid = globalclass.clouduserid, cloudaccountid = globalclass.cloudaccountid;
         outerwin w;
 
         public UsbDownloadTests()
@@ -44,6 +45,9 @@ namespace Tests
             }
             databits.configfile = configfile;
             globalclass.temppath = temppath;
+            globalclass.cloudUrl = cloudUrl;
+            globalclass.clouduserid = clouduserid;
+            globalclass.cloudaccountid = cloudaccountid;
             Environment.SetEnvironmentVariable("TZ", tz);
             TimeZoneInfo.ClearCachedData();
             try { Directory.Delete(dir, true); } catch (IOException) { }
