@@ -159,13 +159,20 @@ namespace FieldUpdate
             plugintest pi = new plugintest(m_parent, globalclass.commport, sportfrm);
             pi.Left = this.Left + (this.Width - pi.Width) / 2;
             pi.Top = this.Top + (this.Height - pi.Height) / 2;
-            pi.ShowDialog();
-            // OK on a finished final check disposes outerwin, which ends the program.
+            // Shown without a modal loop of its own: OK on a finished final check disposes
+            // outerwin, and Mono ends the program's loop on that only when no dialog loop runs.
+            pi.FormClosed += new FormClosedEventHandler(finalcheck_FormClosed);
+            pi.Show(this);
+        }
+
+        private void finalcheck_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            // A finished final check has disposed outerwin, which ends the program. Otherwise the
+            // sensor did not answer after the restart.
             if (m_parent.IsDisposed)
             {
                 return;
             }
-            pi.Dispose();
             globalclass.doingfinal = false;
             failed("THE FINAL CHECK COULD NOT CONNECT");
         }
