@@ -18,6 +18,7 @@ namespace Tests
         [Fact]
         public void CloudSetUpLeavesTheListenerInTheSensorAndItsRow()
         {
+            RequireProgramFolder();
             Start("--mac", "00.11.22.33.44.04", "--product", "P0401", "--fw", "3.10", "--networks", "TestNet:-55:S3", "--settings", "60,1,30.00,0.00,0.00,0.00,0,0,0,0,1,0,0");
             JoinNetwork(ToNetworks(w.homepage.cloudbut), "secret123");
             Settings("Cloud1", 600);

@@ -139,6 +139,15 @@ namespace Tests
             using (Process p = Process.Start(psi)) { string o = p.StandardOutput.ReadToEnd(); p.WaitForExit(); return o.Trim(); }
         }
 
+        /// <summary>
+        /// Tests that make a sensor's data file need the program's folder (Application.StartupPath, where
+        /// blsensor.wdf is) to be the test output: the xunit console must run from there.
+        /// </summary>
+        protected static void RequireProgramFolder()
+        {
+            Assert.True(File.Exists(Path.Combine(Application.StartupPath, "blsensor.wdf")), "no blsensor.wdf in " + Application.StartupPath + ": run xunit.console.exe from the test output folder");
+        }
+
         /// <summary>From the home page to the networks page: the sensor found, tested and scanned.</summary>
         protected networks ToNetworks(Button entry)
         {
@@ -180,6 +189,7 @@ namespace Tests
         [Fact]
         public void ThSensorSetUpWithNameSamplePeriodAndAlarmsEndsInTheSensorAndItsRow()
         {
+            RequireProgramFolder();
             Start("--mac", "00.11.22.33.44.01", "--product", "P0102", "--networks", "TestNet:-55:S3", "--settings", "60,1,30.00,0.00,80.00,20.00,0,0,0,0,1,0,0");
             JoinNetwork(ToNetworks(w.homepage.setupbut), "secret123");
             Settings("Lab1", 300);
@@ -233,6 +243,7 @@ namespace Tests
         [Fact]
         public void SensorWhoseMacHasDataHasItArchivedWhenTheUserChoosesArchive()
         {
+            RequireProgramFolder();
             // Set up on this PC before: its row and its data file (beside the program) with two readings.
             string data = Path.Combine(Application.StartupPath, "sensor905.wdf");
             File.WriteAllText(data, "date time,temperature,humidity,samplestart,received time\r\n2026-12-1 10:0:0,21.5,45,0,2026-12-1 10:1:0\r\n2026-12-1 10:1:0,21.6,46,1,2026-12-1 10:2:0\r\n");
