@@ -31,6 +31,7 @@ namespace Tests
         readonly string dbBackup = Path.GetTempFileName();
         readonly List<string> made = new List<string> { seenArgs, seenFile };
         readonly string realGraph;
+        readonly bool useSQL = globalclass.useSQL;
         outerwin win;
         int id;
 
@@ -57,6 +58,7 @@ namespace Tests
         public void Dispose()
         {
             if (win != null) { win.Close(); win.Dispose(); }
+            globalclass.useSQL = useSQL;
             DeleteDocs();
             foreach (string f in made) if (File.Exists(f)) File.Delete(f);
             if (realGraph != null) File.Move(realGraph, Path.Combine(graphDir, "SytaVanGraph.exe"));
