@@ -4,10 +4,12 @@
 set -o pipefail
 cd "$(dirname "$0")"
 dotnet build WiFiTH.slnx -c Debug -nologo -v q -clp:ErrorsOnly || exit 1
-runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+# The runner sits beside the tests, so the programs under test find the files shipped beside them
+# (Application.StartupPath is the runner's folder).
+cp ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/* tests/bin/Debug/net48/
 export MONO_IOMAP=all
 rm -f tests/bin/results.xml
-xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" tests/bin/Debug/net48/Tests.dll -parallel none -noshadow -xml tests/bin/results.xml
+xvfb-run -a -s "-screen 0 1280x1024x24" mono tests/bin/Debug/net48/xunit.console.exe tests/bin/Debug/net48/Tests.dll -parallel none -noshadow -xml tests/bin/results.xml
 rc=$?
 python3 - <<'PY'
 import xml.etree.ElementTree as ET
