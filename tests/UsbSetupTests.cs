@@ -46,6 +46,10 @@ namespace Tests
                 if (!device.WaitForExit(3000)) device.Kill();
             }
             Environment.SetEnvironmentVariable("WIFITH_SERIAL_DIR", null);
+            // The data files the set-up made beside the program.
+            if (File.Exists(Path.Combine(Application.StartupPath, "blsensor.wdf")))
+                foreach (string id in Sql("select sensorid from sensors").Split('\n').Where(l => l.Trim() != ""))
+                    File.Delete(Path.Combine(Application.StartupPath, "sensor" + id.Trim() + ".wdf"));
             try { Directory.Delete(dir, true); } catch (IOException) { }
             File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, outerwin.dbfile));
             outerwin.dbfile = "wifith.mdb";
