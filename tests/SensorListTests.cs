@@ -21,16 +21,17 @@ namespace Tests
         static Queue<DialogResult> answers = new Queue<DialogResult>();
         static Timer answerer;
 
-        /// <summary>Two TH sensors: Alpha (°C, 21.5, 45 %) and Beta (°F, named "Beta up" in sensorsup).</summary>
+        /// <summary>Two TH sensors: Alpha (°C, 21.5, 45 %) and Beta (°F, named "Beta up" in sensorsup).
+        /// Their sensorids are given: the copied database's sensorid counter may have moved on (other tests use it).</summary>
         public static outerwin Start(bool fresh = true)
         {
             if (fresh)
             {
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "wifith.mdb"), db, true);
                 File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sensorlist.txt"));
-                Sql("INSERT INTO sensors(sensorno,so,macaddress,sensorname,ipaddress,sensortype,firmwareversion,dateadded,sampleperiod,nosamples,tempunit,tempminalarm,tempmaxalarm,humidminalarm,humidmaxalarm,tempmin,tempmax,humidmin,humidmax,tempalarmhold,humidalarmhold,rssi,battery,temperature,humidity,maxreaddate,maxrecdate,maxsamplestart,probetype,alarmdelay,channel2alarmdelay,audit) VALUES " +
-                    "(1,1,'00.1A.2B.3C.4D.01','Alpha','127.0.0.1','EL-WiFi-TH','3.1',datetime('now','localtime'),60,1,1,0,0,0,0,5,30,20,80,0,0,80,90,21.5,45,datetime('now','localtime'),datetime('now','localtime'),1,0,0,0,0)," +
-                    "(2,2,'00.1A.2B.3C.4D.02','Beta','127.0.0.1','EL-WiFi-TH','3.1',datetime('now','localtime'),60,1,0,0,0,0,0,5,30,20,80,0,0,70,100,21.5,50,datetime('now','localtime'),datetime('now','localtime'),1,0,0,0,0)");
+                Sql("INSERT INTO sensors(sensorid,sensorno,so,macaddress,sensorname,ipaddress,sensortype,firmwareversion,dateadded,sampleperiod,nosamples,tempunit,tempminalarm,tempmaxalarm,humidminalarm,humidmaxalarm,tempmin,tempmax,humidmin,humidmax,tempalarmhold,humidalarmhold,rssi,battery,temperature,humidity,maxreaddate,maxrecdate,maxsamplestart,probetype,alarmdelay,channel2alarmdelay,audit) VALUES " +
+                    "(1,1,1,'00.1A.2B.3C.4D.01','Alpha','127.0.0.1','EL-WiFi-TH','3.1',datetime('now','localtime'),60,1,1,0,0,0,0,5,30,20,80,0,0,80,90,21.5,45,datetime('now','localtime'),datetime('now','localtime'),1,0,0,0,0)," +
+                    "(2,2,2,'00.1A.2B.3C.4D.02','Beta','127.0.0.1','EL-WiFi-TH','3.1',datetime('now','localtime'),60,1,0,0,0,0,0,5,30,20,80,0,0,70,100,21.5,50,datetime('now','localtime'),datetime('now','localtime'),1,0,0,0,0)");
                 Sql("INSERT INTO sensorsup(sensorid,sensorno,macaddress,sensorname,tempunit,sampleperiod,nosamples) VALUES (2,2,'00.1A.2B.3C.4D.02','Beta up',0,60,1)");
             }
             outerwin.dbfile = Path.GetFileName(db);
