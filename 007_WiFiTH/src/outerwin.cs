@@ -192,25 +192,25 @@ namespace WiFi_TH
         public void backpage()
         {
             if (pages.Count == 0) return;
+            droppage();
+            unfreeze();
+        }
+
+        /// <summary>Closes the current page and shows the one below it.</summary>
+        private void droppage()
+        {
             Form top = pages[pages.Count - 1];
             pages.RemoveAt(pages.Count - 1);
             toppage().Show();
             top.Close();
             top.Dispose();
-            unfreeze();
         }
 
         /// <summary>Closes the pages above keep (all of them when keep is null).</summary>
         public void closeto(Form keep)
         {
             while (pages.Count > 0 && pages[pages.Count - 1] != keep)
-            {
-                Form top = pages[pages.Count - 1];
-                pages.RemoveAt(pages.Count - 1);
-                toppage().Show();
-                top.Close();
-                top.Dispose();
-            }
+                droppage();
             unfreeze();
         }
 
@@ -222,17 +222,6 @@ namespace WiFi_TH
 
         // ---- home entries ----
 
-        /// <summary>Set up a sensor over USB (whereto "") or download its data (whereto "usb").</summary>
-        public void showconnect(string whereto)
-        {
-            openconnect(whereto);
-        }
-
-        public void showconnectcloud()
-        {
-            openconnectcloud();
-        }
-
         public void showexisting()
         {
             existing = new sensorlist(this);
@@ -243,21 +232,6 @@ namespace WiFi_TH
 
         public void hideconnect() { gohome(); }
         public void hideconnectcloud() { gohome(); }
-
-        public void shownetworks()
-        {
-            opennetworks();
-        }
-
-        public void shownetadvanced()
-        {
-            opennetadvanced();
-        }
-
-        public void showsuccess()
-        {
-            opensuccess();
-        }
 
         /// <summary>Cancel in the set-up: true when the user abandons it (back home).</summary>
         public bool cancelit()

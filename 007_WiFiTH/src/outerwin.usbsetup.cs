@@ -25,25 +25,26 @@ namespace WiFi_TH
             globalclass.commport = null;
         }
 
-        private void openconnect(string whereto)
+        /// <summary>Set up a sensor over USB (whereto "") or download its data (whereto "usb").</summary>
+        public void showconnect(string whereto)
         {
             startsetup();
             showpage(new connect(this, sport, whereto));
         }
 
-        private void openconnectcloud()
+        public void showconnectcloud()
         {
             startsetup();
             showpage(new connect_cloud(this, sport));
         }
 
-        private void opennetworks()
+        public void shownetworks()
         {
             networkspage = new networks(this, sport, pages.Find(p => p is connect) as connect);
             showpage(networkspage);
         }
 
-        private void opennetadvanced()
+        public void shownetadvanced()
         {
             showpage(new netadvanced(this));
         }
@@ -54,11 +55,7 @@ namespace WiFi_TH
         /// </summary>
         public void hidenetadvanced(bool test)
         {
-            Form top = pages[pages.Count - 1];
-            pages.RemoveAt(pages.Count - 1);
-            toppage().Show();
-            top.Close();
-            top.Dispose();
+            droppage();
             if (test)
                 networkspage.runTest();
             else
@@ -72,7 +69,7 @@ namespace WiFi_TH
             showpage(new wifisensorset(this));
         }
 
-        private void opensuccess()
+        public void showsuccess()
         {
             showpage(new success(this, sport));
         }

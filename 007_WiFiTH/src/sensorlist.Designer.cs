@@ -110,17 +110,8 @@ namespace WiFi_TH
             label9.Visible = globalclass.sensorview == "normal";
             label13.Visible = globalclass.sensorview == "list";
             label14.Visible = globalclass.sensorview == "list";
-            if (populatesensors(0))
-            {
-                customScrollbar1.Minimum = 0;
-                customScrollbar1.Maximum = innerPanel.DisplayRectangle.Height;
-                customScrollbar1.LargeChange = customScrollbar1.Maximum / customScrollbar1.Height + innerPanel.Height;
-                customScrollbar1.SmallChange = 15;
-                customScrollbar1.Value = Math.Abs(innerPanel.AutoScrollPosition.Y);
-                gotdata = false;
-                norows = ds.Tables[0].Rows.Count;
-                readtimer.Enabled = true;
-            }
+            // The tiles, the scrollbar and readtimer as resetTimer sets them up after a change.
+            resetTimer_Tick(null, null);
             batterytimer.Enabled = true;
         }
 
