@@ -8,8 +8,8 @@ namespace WiFi_TH
     /// <summary>
     /// The look the set-up pages share (settings.Designer.cs): an 800 x 489 borderless page on the
     /// stretched background, a green title at the top left and image buttons at the bottom right.
-    /// netadvanced and success are built on it. The page's Shown releases the snapshot the page
-    /// before left on outerwin.
+    /// netadvanced and success, and the WiFi settings pages wifisettings and wifialertsettings, are
+    /// built on it. The page's Shown releases the snapshot the page before left on outerwin.
     /// </summary>
     public class setuppage : Form
     {

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.OleDb;
 using System.Drawing;
-using System.Threading;
 using System.Windows.Forms;
 
 namespace WiFi_TH
@@ -14,51 +13,36 @@ namespace WiFi_TH
     /// page into globalclass (sensorname, audioalert, alertsound "Audio N", alertvol, visualalert,
     /// alertmute) and goes on to wifisuccess, which writes the sensorsup rows.
     /// </summary>
-    public class wifialertsettings : Form
+    public class wifialertsettings : setuppage
     {
-        outerwin m_parent;
         private string[] sensornos;
         private TextBox wifithname;
         private CheckBox audio, visalarm;
         private ComboBox tonelist, mutelist;
         private NumericUpDown volume;
-        private Panel nextoff, backoff, canceloff;
 
         // Auto-mute times offered, in seconds (as the USB alert settings page).
         private static readonly int[] mutes = { 0, 30, 60, 300, 600, 900, 1800, 2700, 3600 };
 
-        public wifialertsettings(outerwin outr)
+        public wifialertsettings(outerwin outr) : base(outr, "wifialertsettings", "GENERAL SETTINGS")
         {
-            m_parent = outr;
             sensornos = globalclass.sensorlistvals.Split(',');
-            this.BackgroundImage = new Bitmap(Properties.Resources.backgroundbig);
-            this.BackgroundImageLayout = ImageLayout.Stretch;
             this.BackColor = Color.FromArgb(65, 65, 65);
-            this.ClientSize = new Size(800, 489);
-            this.FormBorderStyle = FormBorderStyle.None;
-            this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.Manual;
-            this.Name = "wifialertsettings";
-            this.Text = "wifialertsettings";
-
-            Label title = addlabel("label1", Config.getTrans("alertsettings", "", "GENERAL SETTINGS"), 40, 25, 500, 35);
-            title.Font = new Font("Franklin Gothic Medium", 18F);
-            title.ForeColor = Config.getColour();
-            addlabel("namelab", Config.getTrans("alertsettings", "", "Name"), 60, 90, 180, 25);
+            label(Config.getTrans("alertsettings", "", "Name"), 60, 90, 180, 25);
             wifithname = new TextBox();
             wifithname.Name = "wifithname";
             wifithname.MaxLength = 12;
             wifithname.SetBounds(250, 90, 200, 25);
             this.Controls.Add(wifithname);
             audio = addcheck("audio", Config.getTrans("alertsettings", "", "Audio Alarm"), 60, 140);
-            addlabel("tonelab", Config.getTrans("alertset", "", "Tone"), 80, 175, 160, 25);
+            label(Config.getTrans("alertset", "", "Tone"), 80, 175, 160, 25);
             tonelist = new ComboBox();
             tonelist.Name = "tonelist";
             tonelist.DropDownStyle = ComboBoxStyle.DropDownList;
             for (int i = 1; i <= 9; i++) tonelist.Items.Add("Audio " + i);
             tonelist.SetBounds(250, 175, 200, 25);
             this.Controls.Add(tonelist);
-            addlabel("volumelab", Config.getTrans("alertset", "", "Volume"), 80, 210, 160, 25);
+            label(Config.getTrans("alertset", "", "Volume"), 80, 210, 160, 25);
             volume = new NumericUpDown();
             volume.Name = "volume";
             volume.Minimum = 1;
@@ -66,7 +50,13 @@ namespace WiFi_TH
             volume.SetBounds(250, 210, 80, 25);
             this.Controls.Add(volume);
             visalarm = addcheck("visalarm", Config.getTrans("alertsettings", "", "Visual Alarm"), 60, 255);
-            addlabel("mutelab", Config.getTrans("alertsettings", "", "Alert Auto Mute"), 60, 300, 180, 25);
+            label(Config.getTrans("alertsettings", "", "Alert Auto Mute"), 60, 300, 180, 25);
+            foreach (Control c in this.Controls) if (c is Label) c.Font = new Font("Franklin Gothic Medium", 11.25F);
+            title.Name = "label1";
+            title.Text = Config.getTrans("alertsettings", "", "GENERAL SETTINGS");
+            title.Font = new Font("Franklin Gothic Medium", 18F);
+            title.ForeColor = Config.getColour();
+            title.SetBounds(40, 25, 500, 35);
             mutelist = new ComboBox();
             mutelist.Name = "mutelist";
             mutelist.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -75,25 +65,12 @@ namespace WiFi_TH
             mutelist.SetBounds(250, 300, 200, 25);
             this.Controls.Add(mutelist);
 
-            canceloff = addbutton("canceloff", Properties.Resources.new_cancel, Config.getTrans("alertsettings", "", "Cancel"), 509, canceloff_Click);
-            backoff = addbutton("backoff", Properties.Resources.new_back, Config.getTrans("alertsettings", "", "Back"), 601, backoff_Click);
-            nextoff = addbutton("nextoff", Properties.Resources.new_next, Config.getTrans("alertsettings", "", "Next"), 692, nextoff_Click);
+            button("canceloff", Properties.Resources.new_cancel, Properties.Resources.new_cancel_on, "Cancel", 509, canceloff_Click);
+            button("backoff", Properties.Resources.new_back, Properties.Resources.new_back_on, "Back", 601, backoff_Click);
+            button("nextoff", Properties.Resources.new_next, Properties.Resources.new_next_on, "Next", 692, nextoff_Click);
+            foreach (Control c in this.Controls) if (c is Panel) c.Controls[0].Font = this.Font;
 
             this.Load += new EventHandler(wifialertsettings_Load);
-            this.Shown += new EventHandler(wifialertsettings_Shown);
-        }
-
-        private Label addlabel(string name, string text, int x, int y, int w, int h)
-        {
-            Label l = new Label();
-            l.Name = name;
-            l.Text = text;
-            l.BackColor = Color.Transparent;
-            l.ForeColor = Color.White;
-            l.Font = new Font("Franklin Gothic Medium", 11.25F);
-            l.SetBounds(x, y, w, h);
-            this.Controls.Add(l);
-            return l;
         }
 
         private CheckBox addcheck(string name, string text, int x, int y)
@@ -107,29 +84,6 @@ namespace WiFi_TH
             c.SetBounds(x, y, 250, 25);
             this.Controls.Add(c);
             return c;
-        }
-
-        private Panel addbutton(string name, Image img, string text, int x, EventHandler click)
-        {
-            Panel p = new Panel();
-            p.Name = name;
-            p.BackColor = Color.Transparent;
-            p.BackgroundImage = img;
-            p.BackgroundImageLayout = ImageLayout.Stretch;
-            p.Cursor = Cursors.Hand;
-            p.SetBounds(x, 443, 91, 29);
-            p.Click += click;
-            Label l = new Label();
-            l.Name = name.Replace("off", "butlab");
-            l.Text = text;
-            l.ForeColor = Color.White;
-            l.BackColor = Color.Transparent;
-            l.TextAlign = ContentAlignment.MiddleCenter;
-            l.SetBounds(0, 0, 91, 29);
-            l.Click += click;
-            p.Controls.Add(l);
-            this.Controls.Add(p);
-            return p;
         }
 
         private void wifialertsettings_Load(object sender, EventArgs e)
@@ -160,16 +114,6 @@ namespace WiFi_TH
             mutelist.SelectedIndex = Math.Max(0, Array.IndexOf(mutes, globalclass.alertmute));
         }
 
-        private void wifialertsettings_Shown(object sender, EventArgs e)
-        {
-            if (m_parent.ff != null)
-            {
-                m_parent.ff.Unfreeze(true);
-                m_parent.ff = null;
-            }
-            m_parent.Cursor = Cursors.Default;
-        }
-
         private void nextoff_Click(object sender, EventArgs e)
         {
             if (wifithname.Enabled)
@@ -191,32 +135,19 @@ namespace WiFi_TH
             globalclass.alertvol = Convert.ToInt32(volume.Value);
             globalclass.visualalert = visalarm.Checked;
             globalclass.alertmute = mutes[mutelist.SelectedIndex];
-            nextoff.BackgroundImage = Properties.Resources.new_next_on;
-            this.Refresh();
-            Thread.Sleep(200);
             m_parent.Cursor = Cursors.WaitCursor;
             m_parent.ff = new FormFreezer(this, m_parent, true);
             m_parent.showwifisuccess();
-            nextoff.BackgroundImage = Properties.Resources.new_next;
         }
 
         private void backoff_Click(object sender, EventArgs e)
         {
-            backoff.BackgroundImage = Properties.Resources.new_back_on;
-            this.Refresh();
-            Thread.Sleep(200);
             m_parent.hidewifisettings();
         }
 
         private void canceloff_Click(object sender, EventArgs e)
         {
-            canceloff.BackgroundImage = Properties.Resources.new_cancel_on;
-            this.Refresh();
-            Thread.Sleep(200);
-            if (!m_parent.cancelit1())
-            {
-                canceloff.BackgroundImage = Properties.Resources.new_cancel;
-            }
+            m_parent.cancelit1();
         }
     }
 }

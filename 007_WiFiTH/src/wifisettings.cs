@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.OleDb;
 using System.Drawing;
 using System.Globalization;
-using System.Threading;
 using System.Windows.Forms;
 
 namespace WiFi_TH
@@ -17,50 +16,39 @@ namespace WiFi_TH
     /// (wifisensorset, wifisensorset2) and wifisuccess read; minsensorfv is the lowest firmware of
     /// the selection. Next saves the page into globalclass and goes on to wifisensorset.
     /// </summary>
-    public class wifisettings : Form
+    public class wifisettings : setuppage
     {
-        outerwin m_parent;
         private string[] sensornos;
-        private Label label1;
         private TextBox wifithname, ch1name, ch2name;
         private Label ch1lab, ch2lab;
         private ComboBox samplelist, translist;
         private RadioButton tempc, tempf;
-        private Panel nextoff, backoff, canceloff;
 
         // Sample periods and transmit intervals offered, in seconds.
         private static readonly int[] periods = { 10, 15, 20, 30, 60, 120, 300, 600, 900, 1200, 1800, 3600, 7200, 14400, 21600, 43200 };
         private static readonly int[] intervals = { 60, 120, 300, 600, 900, 1200, 1800, 3600, 7200, 14400, 21600, 43200 };
 
-        public wifisettings(outerwin outr)
+        public wifisettings(outerwin outr) : base(outr, "wifisettings", "SENSOR SETTINGS")
         {
-            m_parent = outr;
             sensornos = globalclass.sensorlistvals.Split(',');
-            this.BackgroundImage = new Bitmap(Properties.Resources.backgroundbig);
-            this.BackgroundImageLayout = ImageLayout.Stretch;
             this.BackColor = Color.FromArgb(65, 65, 65);
-            this.ClientSize = new Size(800, 489);
-            this.FormBorderStyle = FormBorderStyle.None;
-            this.ShowInTaskbar = false;
-            this.StartPosition = FormStartPosition.Manual;
-            this.Name = "wifisettings";
-            this.Text = "wifisettings";
-
-            label1 = addlabel("label1", Config.getTrans("wifisettings", "", "SENSOR SETTINGS"), 40, 25, 500, 35);
-            label1.Font = new Font("Franklin Gothic Medium", 18F);
-            label1.ForeColor = Config.getColour();
-            addlabel("namelab", Config.getTrans("wifisettings", "", "Name"), 60, 90, 180, 25);
+            label(Config.getTrans("wifisettings", "", "Name"), 60, 90, 180, 25);
             wifithname = addbox("wifithname", 250, 90);
             wifithname.MaxLength = 12;
-            ch1lab = addlabel("ch1lab", Config.getTrans("wifisettings", "", "Channel 1 Name"), 60, 125, 180, 25);
+            ch1lab = label(Config.getTrans("wifisettings", "", "Channel 1 Name"), 60, 125, 180, 25);
             ch1name = addbox("ch1name", 250, 125);
-            ch2lab = addlabel("ch2lab", Config.getTrans("wifisettings", "", "Channel 2 Name"), 60, 160, 180, 25);
+            ch2lab = label(Config.getTrans("wifisettings", "", "Channel 2 Name"), 60, 160, 180, 25);
             ch2name = addbox("ch2name", 250, 160);
-            addlabel("samplelab", Config.getTrans("wifisettings", "", "Sample Period"), 60, 210, 180, 25);
+            label(Config.getTrans("wifisettings", "", "Sample Period"), 60, 210, 180, 25);
             samplelist = addlist("samplelist", periods, 250, 210);
-            addlabel("translab", Config.getTrans("wifisettings", "", "Transmit Interval"), 60, 250, 180, 25);
+            label(Config.getTrans("wifisettings", "", "Transmit Interval"), 60, 250, 180, 25);
             translist = addlist("translist", intervals, 250, 250);
-            addlabel("unitlab", Config.getTrans("wifisettings", "", "Temperature Unit"), 60, 290, 180, 25);
+            label(Config.getTrans("wifisettings", "", "Temperature Unit"), 60, 290, 180, 25);
+            foreach (Control c in this.Controls) if (c is Label) c.Font = new Font("Franklin Gothic Medium", 11.25F);
+            title.Name = "label1";
+            title.Font = new Font("Franklin Gothic Medium", 18F);
+            title.ForeColor = Config.getColour();
+            title.SetBounds(40, 25, 500, 35);
             tempc = new RadioButton();
             tempc.Name = "tempc";
             tempc.Text = "°C";
@@ -76,25 +64,12 @@ namespace WiFi_TH
             tempf.SetBounds(320, 290, 60, 25);
             this.Controls.Add(tempf);
 
-            canceloff = addbutton("canceloff", Properties.Resources.new_cancel, Config.getTrans("wifisettings", "", "Cancel"), 509, canceloff_Click);
-            backoff = addbutton("backoff", Properties.Resources.new_back, Config.getTrans("wifisettings", "", "Back"), 601, backoff_Click);
-            nextoff = addbutton("nextoff", Properties.Resources.new_next, Config.getTrans("wifisettings", "", "Next"), 692, nextoff_Click);
+            button("canceloff", Properties.Resources.new_cancel, Properties.Resources.new_cancel_on, "Cancel", 509, canceloff_Click);
+            button("backoff", Properties.Resources.new_back, Properties.Resources.new_back_on, "Back", 601, backoff_Click);
+            button("nextoff", Properties.Resources.new_next, Properties.Resources.new_next_on, "Next", 692, nextoff_Click);
+            foreach (Control c in this.Controls) if (c is Panel) c.Controls[0].Font = new Font("Franklin Gothic Medium", 9.25F);
 
             this.Load += new EventHandler(wifisettings_Load);
-            this.Shown += new EventHandler(wifisettings_Shown);
-        }
-
-        private Label addlabel(string name, string text, int x, int y, int w, int h)
-        {
-            Label l = new Label();
-            l.Name = name;
-            l.Text = text;
-            l.BackColor = Color.Transparent;
-            l.ForeColor = Color.White;
-            l.Font = new Font("Franklin Gothic Medium", 11.25F);
-            l.SetBounds(x, y, w, h);
-            this.Controls.Add(l);
-            return l;
         }
 
         private TextBox addbox(string name, int x, int y)
@@ -116,30 +91,6 @@ namespace WiFi_TH
             c.SetBounds(x, y, 200, 25);
             this.Controls.Add(c);
             return c;
-        }
-
-        private Panel addbutton(string name, Image img, string text, int x, EventHandler click)
-        {
-            Panel p = new Panel();
-            p.Name = name;
-            p.BackColor = Color.Transparent;
-            p.BackgroundImage = img;
-            p.BackgroundImageLayout = ImageLayout.Stretch;
-            p.Cursor = Cursors.Hand;
-            p.SetBounds(x, 443, 91, 29);
-            p.Click += click;
-            Label l = new Label();
-            l.Name = name.Replace("off", "butlab");
-            l.Text = text;
-            l.ForeColor = Color.White;
-            l.BackColor = Color.Transparent;
-            l.Font = new Font("Franklin Gothic Medium", 9.25F);
-            l.TextAlign = ContentAlignment.MiddleCenter;
-            l.SetBounds(0, 0, 91, 29);
-            l.Click += click;
-            p.Controls.Add(l);
-            this.Controls.Add(p);
-            return p;
         }
 
         private static string sectext(int s)
@@ -262,16 +213,6 @@ namespace WiFi_TH
             if (Config.hideSection(3)) translist.Enabled = false;
         }
 
-        private void wifisettings_Shown(object sender, EventArgs e)
-        {
-            if (m_parent.ff != null)
-            {
-                m_parent.ff.Unfreeze(true);
-                m_parent.ff = null;
-            }
-            m_parent.Cursor = Cursors.Default;
-        }
-
         private bool checkname(TextBox box, string what)
         {
             if (!box.Visible || !box.Enabled) return true;
@@ -330,32 +271,19 @@ namespace WiFi_TH
                 }
                 globalclass.tempunit = unit;
             }
-            nextoff.BackgroundImage = Properties.Resources.new_next_on;
-            this.Refresh();
-            Thread.Sleep(200);
             m_parent.Cursor = Cursors.WaitCursor;
             m_parent.ff = new FormFreezer(this, m_parent, true);
             m_parent.showwifisensorset();
-            nextoff.BackgroundImage = Properties.Resources.new_next;
         }
 
         private void backoff_Click(object sender, EventArgs e)
         {
-            backoff.BackgroundImage = Properties.Resources.new_back_on;
-            this.Refresh();
-            Thread.Sleep(200);
             m_parent.hidewifisettings();
         }
 
         private void canceloff_Click(object sender, EventArgs e)
         {
-            canceloff.BackgroundImage = Properties.Resources.new_cancel_on;
-            this.Refresh();
-            Thread.Sleep(200);
-            if (!m_parent.cancelit1())
-            {
-                canceloff.BackgroundImage = Properties.Resources.new_cancel;
-            }
+            m_parent.cancelit1();
         }
     }
 }
