@@ -102,6 +102,14 @@ namespace Tests
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
         }
 
+        /// <summary>A right-click as Mono raises it: MouseDown, then Click, both with the right button.</summary>
+        public static void RightClick(Control c)
+        {
+            MouseEventArgs right = new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0);
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { right });
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { right });
+        }
+
         /// <summary>Opens a tile's context menu on it, as a right-click does, and picks an item.</summary>
         public static void Menu(Control tile, string item)
         {
@@ -195,6 +203,23 @@ namespace Tests
                 Assert.Empty(SensorListRig.Sql("SELECT 1 from sensors where sensorid = 2 union all SELECT 1 from sensorsup where sensorid = 2 union all SELECT 1 from oldsensors where sensorid = 2"));
                 Assert.NotNull(SensorListRig.Find(list, "sensor_1"));
                 Assert.Single(SensorListRig.Sql("SELECT so from sensors where so = 1"));
+            }
+            finally { SensorListRig.Stop(w); }
+        }
+
+        // Mono's Click after the right button's MouseDown cleared the selection, so Delete Sensor deleted nothing.
+        [Fact]
+        public void RightClickedRowIsDeletedByDeleteSensor()
+        {
+            outerwin w = SensorListRig.Start();
+            try
+            {
+                sensorlist list = SensorListRig.OpenList(w);
+                SensorListRig.RightClick(SensorListRig.Find(list, "sensor_2"));
+                SensorListRig.Answer(DialogResult.Yes, DialogResult.No);
+                SensorListRig.Menu(SensorListRig.Find(list, "sensor_2"), "deleteSensorToolStripMenuItem");
+                Assert.True(SensorListRig.WaitFor(() => SensorListRig.Find(list, "sensor_2") == null));
+                Assert.Empty(SensorListRig.Sql("SELECT 1 from sensors where sensorid = 2 union all SELECT 1 from sensorsup where sensorid = 2"));
             }
             finally { SensorListRig.Stop(w); }
         }

@@ -114,6 +114,8 @@ namespace WiFi_TH
         /// </summary>
         private void sensorrow_click(object sender, EventArgs e)
         {
+            // Mono raises Click for the right button too; on Windows the context menu takes it.
+            if (e is MouseEventArgs me && me.Button != MouseButtons.Left) return;
             Int32 num = 0;
             try
             {
@@ -215,6 +217,7 @@ namespace WiFi_TH
 
         private void sensor_Click(object sender, EventArgs e)
         {
+            if (e is MouseEventArgs me && me.Button != MouseButtons.Left) return;
           
             // In grid view a click also updates the selection before the detail view opens.
             if (globalclass.sensorview == "grid") sensorrow_click(sender, e);

@@ -180,24 +180,30 @@ namespace WiFi_TH
             this.selalllabel = textlabel("selalllabel", Config.getTrans("sensorlist", "", "Select All"), 60, 60, 100, 25, this);
             this.selalllabel.Click += new EventHandler(this.selall_Click);
 
-            // column headings of the row layouts
+            // column headings of the row layouts: normalheadings over the columns both share, listhead
+            // from the status column on, where the list layout puts its reading instead (sensorlist.2.cs)
             this.normalheadings = new Panel();
             this.normalheadings.Name = "normalheadings";
             this.normalheadings.BackColor = Color.Transparent;
-            this.normalheadings.SetBounds(175, 60, 420, 25);
+            this.normalheadings.SetBounds(175, 60, 270, 25);
             this.Controls.Add(this.normalheadings);
             textlabel("signalhead", Config.getTrans("sensorlist", "", "Signal"), 0, 0, 80, 25, this.normalheadings);
             textlabel("batteryhead", Config.getTrans("sensorlist", "", "Battery"), 95, 0, 80, 25, this.normalheadings);
             textlabel("alarmhead", Config.getTrans("sensorlist", "", "Alarm"), 180, 0, 80, 25, this.normalheadings);
-            textlabel("statushead", Config.getTrans("sensorlist", "", "Status"), 270, 0, 100, 25, this.normalheadings);
             this.listhead = new Panel();
             this.listhead.Name = "listhead";
             this.listhead.BackColor = Color.Transparent;
-            this.listhead.SetBounds(600, 60, 180, 25);
+            this.listhead.SetBounds(462, 60, 318, 25);
             this.Controls.Add(this.listhead);
-            this.label9 = textlabel("label9", Config.getTrans("sensorlist", "", "Reading"), 0, 0, 90, 25, this.listhead);
-            this.label13 = textlabel("label13", Config.getTrans("sensorlist", "", "Temp"), 0, 0, 60, 25, this.listhead);
-            this.label14 = textlabel("label14", Config.getTrans("sensorlist", "", "Humidity"), 70, 0, 90, 25, this.listhead);
+            Label statushead = textlabel("statushead", Config.getTrans("sensorlist", "", "Status"), 0, 0, 100, 25, this.listhead);
+            statushead.TextAlign = ContentAlignment.MiddleCenter;
+            this.label9 = textlabel("label9", Config.getTrans("sensorlist", "", "Reading"), 138, 0, 90, 25, this.listhead);
+            // Status shows with Reading, in the normal layout only.
+            this.label9.VisibleChanged += delegate { statushead.Visible = this.label9.Visible; };
+            this.label13 = textlabel("label13", Config.getTrans("sensorlist", "", "Temp"), 3, 0, 68, 25, this.listhead);
+            this.label13.TextAlign = ContentAlignment.MiddleCenter;
+            this.label14 = textlabel("label14", Config.getTrans("sensorlist", "", "Humidity"), 91, 0, 68, 25, this.listhead);
+            this.label14.TextAlign = ContentAlignment.MiddleCenter;
 
             // the tiles
             this.innerPanel = new Panel();
