@@ -9,7 +9,7 @@ namespace WiFi_TH
     /// list, whose BackgroundImage the list sets to a greyed snapshot of itself. It draws the large
     /// tile art for the sensor's type, unit and alarm state in the middle and shows the reading in
     /// the labels "temp", "tempremain", "humid", "sensorname" and "tempunit" ("1" = °C), which the
-    /// list fills and a timer keeps in step with the tile. A click closes it.
+    /// list fills and a timer keeps in step with the tile, showing just the labels the tile shows. A click closes it.
     /// </summary>
     public class sensor : Form
     {
@@ -85,17 +85,26 @@ namespace WiFi_TH
             Invalidate();
         }
 
-        private string tilecontrol(string prefix)
+        private Control tilecontrol(string prefix)
         {
             Control[] found = m_list.Controls.Find(prefix + m_sensorno, true);
-            return found.Length > 0 ? found[0].Text : null;
+            return found.Length > 0 ? found[0] : null;
+        }
+
+        /// <summary>The label shows what the tile's label shows: its text, and only while that is visible.</summary>
+        private void showas(Label l, string prefix)
+        {
+            Control c = tilecontrol(prefix);
+            if (c == null) return;
+            l.Text = c.Text;
+            l.Visible = c.Visible;
         }
 
         /// <summary>sensor_lrg_[f_][alarm_]&lt;type&gt;, as the tiles name their sensor_small_/sensor_med_ art.</summary>
         private void pickart()
         {
-            string type = (tilecontrol("sensortype_") ?? "").ToLower().Replace("el-wifi-", "").Replace("+", "plus");
-            string alarm = tilecontrol("alarm_") == Config.getTrans("moreinfo", "", "On") ? "alarm_" : "";
+            string type = (tilecontrol("sensortype_")?.Text ?? "").ToLower().Replace("el-wifi-", "").Replace("+", "plus");
+            string alarm = tilecontrol("alarm_")?.Text == Config.getTrans("moreinfo", "", "On") ? "alarm_" : "";
             string unit = tempunit.Text == "1" ? "" : "f_";
             art = (Image)Properties.Resources.ResourceManager.GetObject("sensor_lrg_" + unit + alarm + type);
             if (art == null) art = (Image)Properties.Resources.ResourceManager.GetObject("sensor_big_" + unit + alarm.TrimEnd('_'));
@@ -112,11 +121,10 @@ namespace WiFi_TH
 
         private void refreshtimer_Tick(object sender, EventArgs e)
         {
-            string v;
-            if ((v = tilecontrol("sensortemp_")) != null) temp.Text = v;
-            if ((v = tilecontrol("sensortempremain_")) != null) tempremain.Text = v;
-            if ((v = tilecontrol("sensorhumid_")) != null) humid.Text = v;
-            if ((v = tilecontrol("sensorname_")) != null) sensorname.Text = v;
+            showas(temp, "sensortemp_");
+            showas(tempremain, "sensortempremain_");
+            showas(humid, "sensorhumid_");
+            showas(sensorname, "sensorname_");
             pickart();
         }
 
@@ -128,7 +136,7 @@ namespace WiFi_TH
                 foreach (Control c in MdiParent.Controls)
                     if (c is MdiClient) Size = c.ClientSize;
             place();
-            pickart();
+            refreshtimer_Tick(null, null);
             if (m_parent.ff != null)
             {
                 m_parent.ff.Unfreeze(true);
