@@ -31,9 +31,9 @@ namespace Tests
             using (Process p = Process.Start(psi)) { string o = p.StandardOutput.ReadToEnd(); p.WaitForExit(); return o.Trim(); }
         }
 
-        static string Sql(string sql)
+        static string Sql(string sql, string file = null)
         {
-            return Run("sqlite3", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, outerwin.dbfile) + "\" \"" + sql + "\"");
+            return Run("sqlite3", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file ?? outerwin.dbfile) + "\" \"" + sql + "\"");
         }
 
         [Fact]
@@ -55,6 +55,26 @@ namespace Tests
             Assert.Null(w.listener);
             Assert.False(UdpBound(8010));
             Assert.Equal("1", Sql("SELECT safe_to_close FROM closing"));
+        }
+
+        // A row filed under another form is found by getTrans's second query (like, over all forms).
+        [Fact]
+        public void TranslationRowShowsOnTheHomePage()
+        {
+            Sql("INSERT INTO translation(form,english,translation) VALUES ('misc','View sensors','Voir les capteurs')", "translation.mdb");
+            outerwin w = new outerwin();
+            try
+            {
+                w.Show();
+                Pump(500);
+                Assert.Equal("Voir les capteurs", w.homepage.viewbut.Text);
+                Assert.Equal("Set up a sensor (USB)", w.homepage.setupbut.Text);
+            }
+            finally
+            {
+                w.Close();
+                Sql("DELETE FROM translation", "translation.mdb");
+            }
         }
     }
 }

@@ -61,8 +61,9 @@ namespace WiFi_TH
             Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), Config.softwarename));
             new databits().loadconfig();
 
-            // No translation database is shipped, so lanconn stays null and texts stay English.
-            globalclass.lanconn = null;
+            // The translation database beside the program; with its table empty every text stays as written.
+            globalclass.lanconn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=|DataDirectory|\\translation.mdb");
+            globalclass.lanconn.Open();
             // |DataDirectory| is the program's folder.
             globalclass.dbconn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=|DataDirectory|\\" + dbfile);
             globalclass.dbconn.Open();
@@ -157,6 +158,7 @@ namespace WiFi_TH
         {
             base.OnFormClosed(e);
             globalclass.dbconn.Close();
+            globalclass.lanconn.Close();
         }
 
         // ---- page stack ----
