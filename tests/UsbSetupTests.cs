@@ -225,7 +225,7 @@ namespace Tests
         [Fact]
         public void AlertModuleSetUpWithSoundAndVolumeEndsInTheModuleAndItsRow()
         {
-            Start("--mac", "00.11.22.33.44.02", "--product", "P3001", "--fw", "1.50", "--networks", "TestNet:-55:S0", "--settings", "2,5,1,10,300");
+            Start("--mac", "00.11.22.33.44.02", "--product", "P3001", "--fw", "1.50", "--networks", "TestNet:-55:S0");
             networks net = ToNetworks(w.homepage.setupbut);
             Click(Ctl(net, "connection_0"));
             Press(net, "nextoff_Click");

@@ -10,8 +10,10 @@ namespace MB.Controls
 {
     public class ColorSlider : Control
     {
-        int min, max = 100, val = 50, thumbSize = 15;
-        uint small = 1, large = 5;
+        // Start values only where callers rely on them: sensorset2/wifisensorset2 set Value 60 without a Maximum,
+        // and daterange sizes its arrow shapes from ThumbSize before it sets any.
+        int min, max = 100, val, thumbSize = 15;
+        uint small, large;
         bool dragging, hover;
         GraphicsPath thumbShape;
 
@@ -19,23 +21,22 @@ namespace MB.Controls
         {
             SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw
                 | ControlStyles.UserPaint | ControlStyles.SupportsTransparentBackColor | ControlStyles.Selectable, true);
-            Size = new Size(200, 30);
         }
 
         public event EventHandler ValueChanged;
 
-        public Color BarInnerColor { get; set; } = Color.DarkSlateBlue;
-        public Color BarOuterColor { get; set; } = Color.SkyBlue;
-        public Color BarPenColor { get; set; } = Color.Gainsboro;
-        public Color ElapsedInnerColor { get; set; } = Color.Chartreuse;
-        public Color ElapsedOuterColor { get; set; } = Color.DarkGreen;
-        public Color ThumbInnerColor { get; set; } = Color.White;
-        public Color ThumbOuterColor { get; set; } = Color.Silver;
-        public Color ThumbPenColor { get; set; } = Color.Silver;
-        public Size BorderRoundRectSize { get; set; } = new Size(8, 8);
-        public Size ThumbRoundRectSize { get; set; } = new Size(8, 8);
-        public bool DrawFocusRectangle { get; set; } = true;
-        public bool MouseEffects { get; set; } = true;
+        public Color BarInnerColor { get; set; }
+        public Color BarOuterColor { get; set; }
+        public Color BarPenColor { get; set; }
+        public Color ElapsedInnerColor { get; set; }
+        public Color ElapsedOuterColor { get; set; }
+        public Color ThumbInnerColor { get; set; }
+        public Color ThumbOuterColor { get; set; }
+        public Color ThumbPenColor { get; set; }
+        public Size BorderRoundRectSize { get; set; }
+        public Size ThumbRoundRectSize { get; set; }
+        public bool DrawFocusRectangle { get; set; }
+        public bool MouseEffects { get; set; }
         public uint SmallChange { get { return small; } set { small = value; } }
         public uint LargeChange { get { return large; } set { large = value; } }
 

@@ -64,7 +64,7 @@ namespace SensorDevice
         string regName = "sensor1", regDir, desc = "STMicroelectronics Virtual COM Port", statePath, ip;
         string mac = "00.11.22.33.44.55", product = "P0102", fw = "3.10", hw = "1.00", nonvol = "1A";
         string networks = "TestNet:-55:S3";
-        bool efFail, fwFixed, joinFail, verbose;
+        bool efFail, fwFixed, joinFail, verbose, settingsGiven;
         bool joined = true;            // whether the last #PS network could be joined (#DA, #AN)
         string tcResult = "1";
         // Every "#XX=value" setting written, by command; reads answer from here.
@@ -105,7 +105,7 @@ namespace SensorDevice
                 case "--hw": hw = v; break;
                 case "--nonvol": nonvol = v; break;
                 case "--sensor-name": set["SG"] = v + set["SG"].Substring(set["SG"].IndexOf(',')); break;
-                case "--settings": set["SG"] = set["SG"].Split(',')[0] + "," + v; break;
+                case "--settings": set["SG"] = set["SG"].Split(',')[0] + "," + v; settingsGiven = true; break;
                 case "--probes": set["NP"] = v; break;
                 case "--ip": ip = v; break;
                 case "--networks": networks = v; break;
@@ -128,6 +128,9 @@ namespace SensorDevice
 
         public int Run()
         {
+            // WiFiTH takes P3001/P3003 for an alert module, whose #SG is name,sound,volume,visual,snooze,mute.
+            if (!settingsGiven && (product.Contains("P3001") || product.Contains("P3003")))
+                set["SG"] = set["SG"].Split(',')[0] + ",2,5,1,10,300";
             if (logFlashFile != null)
                 Array.Copy(File.ReadAllBytes(logFlashFile), logFlash, FLASH_SIZE);
             else

@@ -2762,6 +2762,7 @@ namespace LogViewer.Views
                     {
                         //Using the full data
                         mvm.ClearZoomCommand.Execute(null);
+                        imageAction = 1;
                         restoreZoom();
                         return;
                     }
