@@ -9,7 +9,8 @@ namespace WiFi_TH
     /// list, whose BackgroundImage the list sets to a greyed snapshot of itself. It draws the large
     /// tile art for the sensor's type, unit and alarm state in the middle and shows the reading in
     /// the labels "temp", "tempremain", "humid", "sensorname" and "tempunit" ("1" = °C), which the
-    /// list fills and a timer keeps in step with the tile, showing just the labels the tile shows. A click closes it.
+    /// list fills and a timer keeps in step with the tile, showing just the labels the tile shows. A
+    /// click closes it.
     /// </summary>
     public class sensor : Form
     {
