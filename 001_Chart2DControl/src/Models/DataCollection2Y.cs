@@ -212,8 +212,8 @@ namespace Chart2DControl.Models
             bool isDataEvents = false;
 
             int exitPoint = -1;
-            // filter is declared once, outside the row loop, so the slot it reaches on one row
-            // carries into the next row's assignments.
+            // filter is declared once, outside the row loop, and is reset to the first slot at
+            // the start of each row.
             int filter = 1;
 
             for (int i = 0; i < pointCount; i++)
@@ -234,6 +234,7 @@ namespace Chart2DControl.Models
                 {
                     isDataEvents = true;
                     dataSet = new OutputSeries();
+                    filter = 1;
                     // Series map to output columns by list position: the first series fills
                     // series1, and so on up to series6. Any seventh or later series matches no
                     // case and is left out of the row.
