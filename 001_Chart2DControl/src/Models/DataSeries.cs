@@ -130,9 +130,9 @@ namespace Chart2DControl.Models
             LineSeries.StrokeThickness = LineThickness;
 
             // Only Stroke, StrokeThickness and StrokeDashArray are written here, and only for the
-            // listed patterns. Solid and unknown values fall to default and leave any dash array
-            // from an earlier call in place, so switching a series back from Dash to Solid keeps
-            // it dashed.
+            // listed patterns. The dash array is cleared first, so Solid and unknown values fall to
+            // default and draw a solid line.
+            LineSeries.StrokeDashArray = new DoubleCollection();
             switch (LinePattern)
             {
                 case LinePatternEnum.Dash:
