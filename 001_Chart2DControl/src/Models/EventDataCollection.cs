@@ -302,7 +302,7 @@ namespace Chart2DControl.Models
             lines.Points.Add(m_cs2Y.NormalizePoint(pt, ref inBounds));
 			
 
-			if (index == m_end - 2)
+			if (index == m_end - 1)
 			{
 				pt = new Point(deltaTime.TotalSeconds, 0);
                 lines.Points.Add(m_cs2Y.NormalizePoint(pt));
@@ -337,7 +337,7 @@ namespace Chart2DControl.Models
 			pt = new Point(deltaTime.TotalSeconds, 0);
             lines.Points.Add(m_cs2Y.NormalizePoint(pt, ref inBounds));
 			
-			if (index == m_end - 2)
+			if (index == m_end - 1)
 			{
 				pt = new Point(deltaTime.TotalSeconds, 1);
                 lines.Points.Add(m_cs2Y.NormalizePoint(pt));
@@ -668,7 +668,7 @@ namespace Chart2DControl.Models
 
                     if (m_cs2Y.Xmin == 0)
                     {
-                        m_percentage += (timeEnd - timeStart);
+                        m_percentage += (m_cs2Y.Xmax - pt3.X);
                     }
 
                     if ((pt3.X >= m_xMin) && (pt3.X <= m_xMax))
@@ -762,7 +762,7 @@ namespace Chart2DControl.Models
             pf.Segments.Add(new LineSegment(npt2, false));
             pf.Segments.Add(new LineSegment(npt3, true));
 			
-			if (index == m_end - 2)
+			if (index == m_end - 1)
 			{
                 Point tm = new Point(deltaTime.TotalSeconds, 0);
                 pf.Segments.Add(new LineSegment(m_cs2Y.NormalizeVisualPoint(tm), true));
@@ -825,7 +825,7 @@ namespace Chart2DControl.Models
             pf.Segments.Add(new LineSegment(npt2, false));
             pf.Segments.Add(new LineSegment(npt3, true));
 
-            if (index == m_end - 2)
+            if (index == m_end - 1)
 			{
                 Point tm = new Point(deltaTime.TotalSeconds, 1);
                 pf.Segments.Add(new LineSegment(m_cs2Y.NormalizeVisualPoint(tm), true));
