@@ -679,7 +679,7 @@ namespace FieldUpdate
                                 else
                                     startindex = pos2;
                             }
-                            origtext = origtext.Substring(0, startindex - 1);
+                            origtext = origtext.Substring(0, startindex);
                             cmd.Parameters.AddWithValue("@origtext", origtext + "%");
                         }
                         else
