@@ -58,6 +58,12 @@ namespace FieldUpdate
                     {
                         throw new IOException("Archive entry lies outside the target folder: " + nextEntry.Name);
                     }
+                    if (nextEntry.IsDirectory)
+                    {
+                        Directory.CreateDirectory(entryPath);
+                        continue;
+                    }
+                    Directory.CreateDirectory(Path.GetDirectoryName(entryPath));
                     FileStream stream3 = new FileStream(entryPath, FileMode.Create, FileAccess.Write);
                     while ((num = stream2.Read(buffer, 0, buffer.Length)) > 0)
                     {
