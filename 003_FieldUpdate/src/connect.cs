@@ -109,7 +109,7 @@ namespace FieldUpdate
         // Rows are ordered by parent chain. Each row names up to four nested containers, then the
         // control that takes the translation.
         dbcom = new OleDbCommand("select [label],[translation],[parent1],[parent2],[parent3],[parent4] from [translation] where ([form] = 'connect' or ([form] = 'misc' and label is not null)) order by [parent1],[parent2],[parent3],[parent4],[label]", globalclass.lanconn);
-        dbcom.CommandType = CommandType.TableDirect;
+        dbcom.CommandType = CommandType.Text;
         dbda.SelectCommand = dbcom;
         try
         {
