@@ -148,6 +148,7 @@ namespace FieldUpdate
                                     }
 
                                 }
+                                checkit = 100;
                             }
 
                             if (checkit == 101)
@@ -514,6 +515,7 @@ namespace FieldUpdate
                                 }
 
                             }
+                            checkit = 100;
 
                         }
 
@@ -626,7 +628,7 @@ namespace FieldUpdate
 
                             }
 
-                            
+                            checkit = 100;
                         }
 
                         if (checkit == 101)
@@ -882,6 +884,7 @@ namespace FieldUpdate
                                 }
 
                             }
+                            checkit = 100;
 
 
                         }
