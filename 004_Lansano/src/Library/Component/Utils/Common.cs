@@ -172,10 +172,9 @@ namespace Lansano.Library.Component.Utils
             byte[] returnData = null;
             try
             {
-                // File.Open with only a mode asks for read and write access with no sharing, so
-                // opening a read-only file or one already open elsewhere fails. A missing file
-                // throws rather than returning null.
-                using (BinaryReader br = new BinaryReader(File.Open(fileName, FileMode.Open)))
+                // The file is opened for reading only and shared with other readers and writers.
+                // A missing file throws rather than returning null.
+                using (BinaryReader br = new BinaryReader(File.Open(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
                 {
                     returnData = new byte[br.BaseStream.Length];
                     // The length is cast to int, so files of 2 GB or more cannot be read this way.
@@ -201,7 +200,7 @@ namespace Lansano.Library.Component.Utils
             byte[] returnData = null;
             try
             {
-                using (BinaryReader br = new BinaryReader(File.Open(fileName, FileMode.Open)))
+                using (BinaryReader br = new BinaryReader(File.Open(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
                 {
                     returnData = new byte[length];
                     // ReadBytes returns fewer bytes when the file is shorter than length, so the
