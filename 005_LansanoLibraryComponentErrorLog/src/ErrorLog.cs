@@ -376,11 +376,14 @@ namespace Lansano.Library.Component.ErrorLog
             var count = 1;
             var log = new ObservableCollection<LogEntry>();
 
-            foreach (var entry in m_log)
+            lock (syncLock)
             {
-                // The copy is renumbered from 1 in list order, so Ids here match the stored Ids
-                // only while nothing has been cleared from the log.
-                log.Add(new LogEntry(count++, entry.Priority, entry.Description));
+                foreach (var entry in m_log)
+                {
+                    // The copy is renumbered from 1 in list order, so Ids here match the stored Ids
+                    // only while nothing has been cleared from the log.
+                    log.Add(new LogEntry(count++, entry.Priority, entry.Description));
+                }
             }
             return log;
         }
@@ -394,7 +397,10 @@ namespace Lansano.Library.Component.ErrorLog
             // Returns a new list holding the same entry objects, so callers can change the list
             // freely but edits to an entry change the log too.
             var log = new List<LogEntry>();
-            log.AddRange(m_log);
+            lock (syncLock)
+            {
+                log.AddRange(m_log);
+            }
             return log;
         }
 
@@ -407,13 +413,16 @@ namespace Lansano.Library.Component.ErrorLog
             var count = 1;
             var log = new ObservableCollection<LogEntry>();
 
-            foreach (var entry in m_log)
+            lock (syncLock)
             {
-                if (entry.Priority == LogPriority.Message)
+                foreach (var entry in m_log)
                 {
-                    // Filtered copies are numbered 1, 2, 3 within this priority, so an Id here
-                    // differs from the same entry's Id in the full log.
-                    log.Add(new LogEntry(count++, entry.Priority, entry.Description));
+                    if (entry.Priority == LogPriority.Message)
+                    {
+                        // Filtered copies are numbered 1, 2, 3 within this priority, so an Id here
+                        // differs from the same entry's Id in the full log.
+                        log.Add(new LogEntry(count++, entry.Priority, entry.Description));
+                    }
                 }
             }
             return log;
@@ -429,10 +438,13 @@ namespace Lansano.Library.Component.ErrorLog
 
             // Keeps insertion order, so the last element is the most recently added message;
             // GetLastMessage depends on this.
-            foreach (var entry in m_log)
+            lock (syncLock)
             {
-                if (entry.Priority == LogPriority.Message)
-                    log.Add(entry);
+                foreach (var entry in m_log)
+                {
+                    if (entry.Priority == LogPriority.Message)
+                        log.Add(entry);
+                }
             }
 
             return log;
@@ -449,11 +461,14 @@ namespace Lansano.Library.Component.ErrorLog
             var count = 1;
             var log = new ObservableCollection<LogEntry>();
 
-            foreach (var entry in m_log)
+            lock (syncLock)
             {
-                if (entry.Priority == LogPriority.Warning)
+                foreach (var entry in m_log)
                 {
-                    log.Add(new LogEntry(count++, entry.Priority, entry.Description));
+                    if (entry.Priority == LogPriority.Warning)
+                    {
+                        log.Add(new LogEntry(count++, entry.Priority, entry.Description));
+                    }
                 }
             }
 
@@ -469,10 +484,13 @@ namespace Lansano.Library.Component.ErrorLog
             var log = new List<LogEntry>();
 
             // Keeps insertion order, so the last element is the most recently added warning.
-            foreach (var entry in m_log)
+            lock (syncLock)
             {
-                if (entry.Priority == LogPriority.Warning)
-                    log.Add(entry);
+                foreach (var entry in m_log)
+                {
+                    if (entry.Priority == LogPriority.Warning)
+                        log.Add(entry);
+                }
             }
 
             return log;
@@ -489,11 +507,14 @@ namespace Lansano.Library.Component.ErrorLog
             var count = 1;
             var log = new ObservableCollection<LogEntry>();
 
-            foreach (var entry in m_log)
+            lock (syncLock)
             {
-                if (entry.Priority == LogPriority.Error)
+                foreach (var entry in m_log)
                 {
-                    log.Add(new LogEntry(count++, entry.Priority, entry.Description));
+                    if (entry.Priority == LogPriority.Error)
+                    {
+                        log.Add(new LogEntry(count++, entry.Priority, entry.Description));
+                    }
                 }
             }
 
@@ -509,10 +530,13 @@ namespace Lansano.Library.Component.ErrorLog
             var log = new List<LogEntry>();
 
             // Keeps insertion order, so the last element is the most recently added error.
-            foreach (var entry in m_log)
+            lock (syncLock)
             {
-                if (entry.Priority == LogPriority.Error)
-                    log.Add(entry);
+                foreach (var entry in m_log)
+                {
+                    if (entry.Priority == LogPriority.Error)
+                        log.Add(entry);
+                }
             }
 
             return log;
