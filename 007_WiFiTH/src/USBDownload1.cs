@@ -54,7 +54,7 @@ namespace WiFi_TH
             DataTable dt = new DataTable();
             // Rows for this form and for "misc" (with a label) are both applied.
             cmd = new OleDbCommand("select [label],[translation],[parent1],[parent2],[parent3],[parent4] from [translation] where ([form] = 'usbdownload1' or ([form] = 'misc' and label is not null)) order by [parent1],[parent2],[parent3],[parent4],[label]", globalclass.lanconn);
-            cmd.CommandType = CommandType.TableDirect;
+            cmd.CommandType = CommandType.Text;
             da.SelectCommand = cmd;
             try
             {
@@ -252,7 +252,15 @@ namespace WiFi_TH
                 cs.Url = globalclass.cloudUrl + "/cloudservice.asmx";
                 // The cloud expects the MAC with colons instead of dots. A result above zero means
                 // the device is registered to this account.
-                cloudsensorid = cs.GetSensor("CLOUD_SERVICE_KEY",globalclass.sensormac.Replace(".",":"),globalclass.cloudaccountid);
+                try
+                {
+                    cloudsensorid = cs.GetSensor("CLOUD_SERVICE_KEY",globalclass.sensormac.Replace(".",":"),globalclass.cloudaccountid);
+                }
+                catch (Exception ex)
+                {
+                    Console.WriteLine("Cloud sensor lookup error:" + ex.Message);
+                    cloudsensorid = 0;
+                }
                 if (cloudsensorid > 0)
                 {
                     pcOnly = false;
