@@ -56,7 +56,7 @@ namespace WiFi_TH
             DataTable dtlan = new DataTable();
 
             lancmd = new OleDbCommand("select [label],[translation],[parent1],[parent2],[parent3],[parent4] from [translation] where [form] = 'USBDownloadSuccess' order by [parent1],[parent2],[parent3],[parent4],[label]", globalclass.lanconn);
-            lancmd.CommandType = CommandType.TableDirect;
+            lancmd.CommandType = CommandType.Text;
             landa.SelectCommand = lancmd;
             try
             {
