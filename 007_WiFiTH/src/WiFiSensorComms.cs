@@ -230,6 +230,7 @@ namespace WiFi_TH
          // Nothing is written unless the state is IDLE. Otherwise this returns false.
          if(WiFiSerialCommsState == CommsState.WIFISERIAL_IDLE)
          {
+            dataReceived = "";
             WiFiSerialCommsState = CommsState.WIFISERIAL_COMMANDSENT;
             timer1 = new System.Timers.Timer(timeout);
             timer1.Elapsed += new System.Timers.ElapsedEventHandler(timerTick);
@@ -280,12 +281,15 @@ namespace WiFi_TH
                   break;
                }
 
-            // Any data arriving while a command is pending counts as its reply and stops the
-            // timeout.
+            // Data gathered while a command is pending counts as its reply once it ends with a
+            // line terminator, and then stops the timeout.
             case CommsState.WIFISERIAL_COMMANDSENT:
                {
-                  WiFiSerialCommsState++;
-                  timer1.Stop();
+                  if(rxString.EndsWith("\n", StringComparison.Ordinal))
+                  {
+                     WiFiSerialCommsState++;
+                     timer1.Stop();
+                  }
                   break;
                }
 
@@ -294,8 +298,10 @@ namespace WiFi_TH
 
       void sPort_DataReceived(object sender, SerialDataReceivedEventArgs e)
       {
-         // ReadExisting returns only what has arrived so far, and this chunk becomes the reply.
-         dataReceived = sPort.ReadExisting();
+         // ReadExisting returns only what has arrived so far; while a command is pending the
+         // chunks are joined to build the reply.
+         string chunk = sPort.ReadExisting();
+         dataReceived = (WiFiSerialCommsState == CommsState.WIFISERIAL_COMMANDSENT) ? dataReceived + chunk : chunk;
          processReceived(dataReceived);
       }
 
