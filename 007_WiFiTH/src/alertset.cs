@@ -71,7 +71,7 @@ namespace WiFi_TH
 
             // Rows from the 'misc' form are only taken when they name a label.
             transcomm = new System.Data.OleDb.OleDbCommand("select [label],[translation],[parent1],[parent2],[parent3],[parent4] from [translation] where ([form] = 'alertset' or ([form] = 'misc' and label is not null)) order by [parent1],[parent2],[parent3],[parent4],[label]", globalclass.lanconn);
-            transcomm.CommandType = System.Data.CommandType.TableDirect;
+            transcomm.CommandType = System.Data.CommandType.Text;
             ada.SelectCommand = transcomm;
 
             try
