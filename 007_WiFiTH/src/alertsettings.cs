@@ -110,7 +110,7 @@ namespace WiFi_TH
             // parent1..parent4 give the path of nested controls down to the label being
             // translated.
             mycomm = new OleDbCommand("select [label],[translation],[parent1],[parent2],[parent3],[parent4] from [translation] where ([form] = 'alertsettings' or ([form] = 'misc' and label is not null)) order by [parent1],[parent2],[parent3],[parent4],[label]", globalclass.lanconn);
-            mycomm.CommandType = CommandType.TableDirect;
+            mycomm.CommandType = CommandType.Text;
             myda.SelectCommand = mycomm;
 
             // If the load fails, the message is shown and the form keeps its designer (English)
