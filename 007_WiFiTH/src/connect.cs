@@ -71,7 +71,7 @@ namespace WiFi_TH
             DataSet transds = new DataSet();
             DataTable transdt = new DataTable();
             transcmd = new OleDbCommand("select [label],[translation],[parent1],[parent2],[parent3],[parent4] from [translation] where ([form] = 'connect' or ([form] = 'misc' and label is not null)) order by [parent1],[parent2],[parent3],[parent4],[label]", globalclass.lanconn);
-            transcmd.CommandType = System.Data.CommandType.TableDirect;
+            transcmd.CommandType = System.Data.CommandType.Text;
             transadapter.SelectCommand = transcmd;
             try
             {
