@@ -56,7 +56,7 @@ namespace WiFi_TH
             DataSet mydata = new DataSet();
             DataTable dt = new DataTable();
             selectCommand = new OleDbCommand("select [label],[translation],[parent1],[parent2],[parent3],[parent4] from [translation] where ([form] = 'connect' or ([form] = 'misc' and label is not null)) order by [parent1],[parent2],[parent3],[parent4],[label]", globalclass.lanconn);
-            selectCommand.CommandType = CommandType.TableDirect;
+            selectCommand.CommandType = CommandType.Text;
             adap.SelectCommand = selectCommand;
             try
             {
