@@ -152,6 +152,15 @@ namespace WiFi_TH
                 try
                 {
                     nosRead = ns.Read(dataBytesReceived, 0, 4096);
+                    while (nosRead > 0 && nosRead < 4096 && (nosRead < 16 || ns.DataAvailable))
+                    {
+                        int moreRead = ns.Read(dataBytesReceived, nosRead, 4096 - nosRead);
+                        if (moreRead == 0)
+                        {
+                            break;
+                        }
+                        nosRead += moreRead;
+                    }
                 }
                 catch
                 {
@@ -167,7 +176,7 @@ namespace WiFi_TH
                     break;
                 }
 
-                if (nosRead == 0)
+                if (nosRead < 16)
                 {
                     try
                     {
@@ -204,10 +213,10 @@ namespace WiFi_TH
                             {
                             }
                         }
-                        Byte[] messageData = new Byte[dataBytesReceived.Length - 16];
+                        Byte[] messageData = new Byte[nosRead - 16];
                         try
                         {
-                            Array.Copy(dataBytesReceived, 16, messageData, 0, dataBytesReceived.Length - 16);
+                            Array.Copy(dataBytesReceived, 16, messageData, 0, nosRead - 16);
                         }
                         catch
                         {
