@@ -155,7 +155,7 @@ namespace WiFi_TH
             // Rows come from this form plus "misc" rows with a label. Ordering by parents then
             // label groups rows under the same parent chain.
             dbArchivecmd = new OleDbCommand("select [label],[translation],[parent1],[parent2],[parent3],[parent4] from [translation] where ([form] = 'daterange' or ([form] = 'misc' and label is not null)) order by [parent1],[parent2],[parent3],[parent4],[label]", globalclass.lanconn);
-            dbArchivecmd.CommandType = CommandType.TableDirect;
+            dbArchivecmd.CommandType = CommandType.Text;
             dbArchiveadapter.SelectCommand = dbArchivecmd;
             try
             {
