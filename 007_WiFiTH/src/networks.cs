@@ -115,7 +115,7 @@ namespace WiFi_TH
 
 			lancomm = new OleDbCommand("select [label],[translation],[parent1],[parent2],[parent3],[parent4] from [translation] where [form] = 'networks' order by [parent1],[parent2],[parent3],[parent4],[label]", globalclass.lanconn);
 
-			lancomm.CommandType = CommandType.TableDirect;
+			lancomm.CommandType = CommandType.Text;
 
 			OleDbDataAdapter ladap = new OleDbDataAdapter();
 			ladap.SelectCommand = lancomm;
@@ -309,7 +309,7 @@ namespace WiFi_TH
 		public void getmyips()
 		{
 			Thread comThr2;
-			comThr2 = new Thread(this.lookupips);
+			comThr2 = new Thread(delegate() { this.Invoke(new MethodInvoker(this.lookupips)); });
 			comThr2.Start();
 		}
 
@@ -1567,7 +1567,7 @@ namespace WiFi_TH
 
 				globalclass.ssid = otherssid.Text;
 
-				if (othersecurity.Text != "" && othersecurity.Text != null && othersecurity.Text != "NONE")
+				if (othersecurity.Text != "" && othersecurity.Text != null && othersecurity.Text != Config.getTrans("misc", "", "NONE"))
 				{
 					if (otherpassword.Text == null || otherpassword.Text.Trim() == "")
 					{
@@ -1689,7 +1689,7 @@ namespace WiFi_TH
 
 				// The test is marked secure when any credential panel is in use, or when a hidden
 				// network's security is not NONE.
-				if (securitypanel.Visible || (otherpanel.Visible && othersecurity.Text != "" && othersecurity.Text != null && othersecurity.Text != "NONE") || (enterprisepanel.Visible))
+				if (securitypanel.Visible || (otherpanel.Visible && othersecurity.Text != "" && othersecurity.Text != null && othersecurity.Text != Config.getTrans("misc", "", "NONE")) || (enterprisepanel.Visible))
 				{
 					secure.Checked = true;
 				}
