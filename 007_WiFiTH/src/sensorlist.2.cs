@@ -193,23 +193,23 @@ namespace WiFi_TH
                     humid = "";
                 }
 
-                // The fraction is rounded per type family. Its digits are compared as one whole
-                // integer, so the result depends on how many digits the string holds. For the
-                // first two types a single digit is read as tenths: 21.6 shows 21.5, 21.8 becomes
-                // 22 with no fraction, and 21.2 becomes 21. This block runs outside the try above,
-                // so part and whole must parse as Int16 here.
+                // The fraction is rounded per type family from its leading digits, and a round-up
+                // moves the whole part away from zero. For the first two types the first digit is
+                // read as tenths: 21.6 shows 21.5, 21.8 becomes 22 with no fraction, and 21.2
+                // becomes 21. This block runs outside the try above, so whole and the leading
+                // fraction digits must parse as Int16 here.
                 if (part != "")
                 {
                     if (dr[26].ToString().ToLower() == "el-wifi-th" || dr[26].ToString().ToLower() == "el-wifi-thp")
                     {
-                        if (System.Convert.ToInt16(part) >= 3 && System.Convert.ToInt16(part) <= 7)
+                        if (System.Convert.ToInt16(part.Substring(0, 1)) >= 3 && System.Convert.ToInt16(part.Substring(0, 1)) <= 7)
                         {
                             part = "5";
                         }
-                        else if (System.Convert.ToInt16(part) >= 8)
+                        else if (System.Convert.ToInt16(part.Substring(0, 1)) >= 8)
                         {
                             part = "";
-                            whole = (System.Convert.ToInt16(whole) + 1).ToString();
+                            whole = (System.Convert.ToInt16(whole) + (whole.StartsWith("-") ? -1 : 1)).ToString();
                         }
                         else
                         {
@@ -223,14 +223,14 @@ namespace WiFi_TH
                         // List view keeps the full fraction as stored.
                         if (globalclass.sensorview != "list")
                         {
-                            if (System.Convert.ToInt16(part) >= 30 && System.Convert.ToInt16(part) <= 70)
+                            if (System.Convert.ToInt16((part + "0").Substring(0, 2)) >= 30 && System.Convert.ToInt16((part + "0").Substring(0, 2)) <= 70)
                             {
                                 part = "5";
                             }
-                            else if (System.Convert.ToInt16(part) >= 71)
+                            else if (System.Convert.ToInt16((part + "0").Substring(0, 2)) >= 71)
                             {
                                 part = "";
-                                whole = (System.Convert.ToInt16(whole) + 1).ToString();
+                                whole = (System.Convert.ToInt16(whole) + (whole.StartsWith("-") ? -1 : 1)).ToString();
                             }
                             else
                             {
@@ -864,11 +864,15 @@ namespace WiFi_TH
                         lbltype.AutoSize = false;
                         lbltype.Click += new EventHandler(sensorrow_click);
                         lbltype.Name = "sensortemp_" + dr[4];
-                        // The text is composed only when a fractional part remains. The unit
+                        // The fraction is appended only when one remains. The unit
                         // suffix is added only to non-empty text, so a blank reading stays blank.
                         if (part != "")
                         {
                             lbltype.Text = whole + "." + part;
+                        }
+                        else
+                        {
+                            lbltype.Text = whole;
                         }
                         if (lbltype.Text != null && lbltype.Text != "")
                         {
@@ -1480,12 +1484,12 @@ namespace WiFi_TH
                     innerPanel.Controls.Add(sensorpanel);
                     // Tiles advance 175 units and wrap once Left reaches 700. Columns therefore
                     // start at 15, 190, 365 and 540, giving four tiles per line; then top grows by
-                    // the scaled tile height.
+                    // the unscaled tile height.
                     Left = Left + 175;
                     if (Left >= 700)
                     {
                         Left = 15;
-                        top = top + Convert.ToInt32(160 * ratio);
+                        top = top + 160;
                     }
                     // Alert types get no enlarge icon, and their tile gets no sensor_Click.
                     if (!dr[26].ToString().ToLower().Contains("alert"))
