@@ -267,6 +267,7 @@ namespace WiFi_TH
                                         // Time past the due moment (last read plus one full
                                         // cycle). It is compared in minutes, not seconds.
                                         timespan = DateTime.Now.Subtract(localtime.AddSeconds(sampleperiod));
+                                        missingreadingtime = 15;
                                         if (dr[26].ToString().ToLower().Contains("alert"))
                                         {
                                             missingreadingtime = 1;
@@ -470,6 +471,7 @@ namespace WiFi_TH
                                         {
                                             TimeSpan timespan = new TimeSpan();
                                             timespan = DateTime.Now.Subtract(localtime.AddSeconds(sampleperiod));
+                                            missingreadingtime = 15;
                                             if (dr[26].ToString().ToLower().Contains("alert"))
                                             {
                                                 missingreadingtime = 1;
@@ -612,6 +614,7 @@ namespace WiFi_TH
                             {
                                 TimeSpan timespan = new TimeSpan();
                                 timespan = DateTime.Now.Subtract(localtime.AddSeconds(sampleperiod));
+                                missingreadingtime = 15;
                                 // The grid has no alert case. The limit is 15 minutes, or 30 when
                                 // the cycle is longer than 3600 s.
                                 if (sampleperiod > 3600)
