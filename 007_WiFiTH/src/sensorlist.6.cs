@@ -506,9 +506,8 @@ namespace WiFi_TH
                     // Any ordinary reading empties batterych, so the next special value will set
                     // it again.
                     innerPanel.Controls["sensor_" + sensorno.ToString()].Controls["batterych_" + sensorno.ToString()].Text = "";
-                    // The picture steps up at 20, 40, 60 and 80. Only exactly 100 shows batt5, so
-                    // 81 to 99, and values over 100 other than the special ones, keep the previous
-                    // picture.
+                    // The picture steps up at 20, 40, 60 and 80. 81 to 100 shows batt5, and values
+                    // over 100 other than the special ones keep the previous picture.
                     if (per <= 20)
                     {
                         pic.Image = (Image)Config.getImg("batt1");
@@ -525,7 +524,7 @@ namespace WiFi_TH
                     {
                         pic.Image = (Image)Config.getImg("batt4");
                     }
-                    else if (per == 100)
+                    else if (per <= 100)
                     {
                         pic.Image = (Image)Config.getImg("batt5");
                     }
