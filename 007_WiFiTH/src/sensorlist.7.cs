@@ -257,6 +257,8 @@ namespace WiFi_TH
                 {
                     return;
                 }
+                this.archiveDelPath = "";
+                this.archiveDelData = false;
                 string[] textArray2 = new string[] {Config.getTrans("msgbox", "", "Would you like to archive"), " ", Config.sensorname, " ", Config.getTrans("msgbox", "", "data"), "?"};
                 if (MessageBox.Show(string.Concat(textArray2), Config.getTrans("msgboxlabel", "", "Archive Data"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
@@ -514,6 +516,8 @@ namespace WiFi_TH
                 }
                 if (flag)
                 {
+                    this.archiveDelPath = "";
+                    this.archiveDelData = false;
                     string[] textArray2 = new string[] {Config.getTrans("msgbox", "", "Would you like to archive"), " ", Config.sensorname, " ", Config.getTrans("msgbox", "", "data"), "?"};
                     if (MessageBox.Show(string.Concat(textArray2), Config.getTrans("msgboxlabel", "", "Archive Data"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
