@@ -33,9 +33,9 @@ namespace WiFi_TH
 
             try
             {
-                // Rows are read by position as well as by name, so indexes 0, 2, 4, 8 and 26
-                // depend on this select list. Adding, removing or reordering a column shifts what
-                // they read. The order by so sets the order in which tiles are refreshed.
+                // Fill matches columns by name into the table populatesensors built, so the
+                // indexes 0, 2, 4, 8 and 26 read that select's order (26 is sensortype). The
+                // order by so sets the order in which tiles are refreshed.
                 OleDbDataAdapter ad = new OleDbDataAdapter("SELECT sensors.sensorid, sensors.macaddress, sensors.sensorname, sensors.ipaddress, sensors.sensorno, sensors.so, sensors.sampleperiod, sensors.dateadded, sensors.tempunit, sensors.tempmaxalarm, sensors.tempminalarm, sensors.humidmaxalarm, sensors.humidminalarm, sensors.rssi, sensors.battery, sensors.alarmon, sensors.alarmon as padit, sensors.nosamples, sensors.updated, sensors.insync, sensors.sensortype, sensors.noprobe, sensors.temperature, sensors.humidity, sensors.maxreaddate, sensors.maxrecdate, sensors.maxsamplestart, sensors.errorcode, sensors.resetalarm, sensors.firmwareversion from sensors order by so", globalclass.dbconn);
                 ad.Fill(ds);
                 ad.Dispose();
@@ -387,7 +387,7 @@ namespace WiFi_TH
                             else if (Convert.ToInt16(remain) >= 8)
                             {
                                 remain = "";
-                                temp = (Convert.ToInt16(temp) + 1).ToString();
+                                temp = (temp.StartsWith("-") ? Convert.ToInt16(temp) - 1 : Convert.ToInt16(temp) + 1).ToString();
                             }
                             else
                             {
@@ -404,14 +404,14 @@ namespace WiFi_TH
                                 // In list view the fraction passes through unchanged.
                                 if (globalclass.sensorview != "list")
                                 {
-                                    if (Convert.ToInt16(remain) >= 30 && Convert.ToInt16(remain) <= 70)
+                                    if (Convert.ToInt16((remain + "0").Substring(0, 2)) >= 30 && Convert.ToInt16((remain + "0").Substring(0, 2)) <= 70)
                                     {
                                         remain = "5";
                                     }
-                                    else if (Convert.ToInt16(remain) >= 71)
+                                    else if (Convert.ToInt16((remain + "0").Substring(0, 2)) >= 71)
                                     {
                                         remain = "";
-                                        temp = (Convert.ToInt16(temp) + 1).ToString();
+                                        temp = (temp.StartsWith("-") ? Convert.ToInt16(temp) - 1 : Convert.ToInt16(temp) + 1).ToString();
                                     }
                                     else
                                     {
