@@ -144,7 +144,7 @@ namespace WiFi_TH
             // the chain of container names from the form down to the control named in label; the
             // first null parent ends the chain.
             lancmd2 = new OleDbCommand("select [label],[translation],[parent1],[parent2],[parent3],[parent4] from [translation] where ([form] = 'sensorset2' or ([form] = 'misc' and label is not null)) order by [parent1],[parent2],[parent3],[parent4],[label]", globalclass.lanconn);
-            lancmd2.CommandType = CommandType.TableDirect;
+            lancmd2.CommandType = CommandType.Text;
             landa2.SelectCommand = lancmd2;
             try
             {
