@@ -92,7 +92,7 @@ namespace WiFi_TH
 			}
 			string cmdSel = "select [label],[translation],[parent1],[parent2],[parent3],[parent4],[parent5] from [translation] where ([form] = 'sensorset_tc' or ([form] = 'misc' and label is not null)) order by [parent1],[parent2],[parent3],[parent4],[label]";
 			OleDbCommand cmdSelect = new OleDbCommand (cmdSel, globalclass.lanconn);
-			cmdSelect.CommandType = CommandType.TableDirect;
+			cmdSelect.CommandType = CommandType.Text;
 			OleDbDataAdapter da = new OleDbDataAdapter ();
 			DataSet ds = new DataSet ();
 			DataTable dt = new DataTable ();
@@ -480,7 +480,7 @@ namespace WiFi_TH
 					// Items are stacked 20 px apart and named by index, so probeTypeItem_Click can
 					// read the index back from the name.
 					createPanelForAlarmItem (i, topPos, value, "tp_ProbeTypePnl_", "tp_ProbeTypeLabel_", tp_probeTypePanel);
-					if (globalclass.probetype == i)
+					if (probe == i)
 					{
 						probetype.Text = value;
 					}
@@ -1407,7 +1407,7 @@ namespace WiFi_TH
 			}
 			if (lowalarmval.Visible)
 			{
-				if (lowalarmval.Text == null || lowalarmval.Text.Trim () == "")
+				if (lowalarmval.Text == null || lowalarmval.Text.Trim () == "" || !isNumber (lowalarmval.Text))
 				{
 					MessageBox.Show (Config.getTrans ("msgbox", "", "You have not entered a low alarm value"), Config.getTrans ("msgboxlabel", "", "Missing Alarm Level"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					lowalarmval.Focus ();
@@ -1426,7 +1426,7 @@ namespace WiFi_TH
 
 			if (highalarmval.Visible)
 			{
-                if (highalarmval.Text == null || highalarmval.Text.Trim() == "")
+                if (highalarmval.Text == null || highalarmval.Text.Trim() == "" || !isNumber(highalarmval.Text))
                 {
                     MessageBox.Show(Config.getTrans("msgbox", "", "You have not entered a high alarm value"), Config.getTrans("msgboxlabel", "", "Missing Alarm Level"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     highalarmval.Focus();
@@ -1776,7 +1776,7 @@ namespace WiFi_TH
 			// An empty box is filled with the nearest bound: the lowest limit here, the highest in
 			// highalarmval_Leave. Values outside the range are clamped. For example, "2000" with a
 			// K probe in °C becomes "1300.0".
-			if (lowalarmval.Text == null || lowalarmval.Text.Trim () == "")
+			if (lowalarmval.Text == null || lowalarmval.Text.Trim () == "" || !isNumber (lowalarmval.Text))
 			{
 				lowalarmval.Text = LOWESTALARMVAL.ToString ().Replace (",", ".");
 			}
@@ -1802,7 +1802,7 @@ namespace WiFi_TH
 		
 		private void highalarmval_Leave (object sender, EventArgs e)
 		{
-			if (highalarmval.Text == null || highalarmval.Text.Trim () == "")
+			if (highalarmval.Text == null || highalarmval.Text.Trim () == "" || !isNumber (highalarmval.Text))
 			{
 				highalarmval.Text = HIGHESTALARMVAL.ToString ().Replace (",", ".");
 			}
@@ -1825,6 +1825,12 @@ namespace WiFi_TH
 			}
 		}
 		
+		private static bool isNumber (string s)
+		{
+			float f;
+			return float.TryParse (s, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out f);
+		}
+
 		private void auditon_Click (object sender, EventArgs e)
 		{
 			audit.Checked = true;
