@@ -438,7 +438,10 @@ namespace WiFi_TH
                                                     globalclass.extranet = "\nThe " + Config.sensorname + " was not assigned an IP address, please enable DHCP on the router";
                                                     return false;
                                                 }
-                                                return false;
+                                                if (checkit != 100)
+                                                {
+                                                    return false;
+                                                }
                                             }
                                             if (checkit == 100)
                                             {
@@ -483,6 +486,7 @@ namespace WiFi_TH
                                                         else
                                                         {
                                                             rtr++;
+                                                            checkit = 100;
                                                         }
                                                     }
                                                 }
