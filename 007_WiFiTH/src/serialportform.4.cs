@@ -189,6 +189,7 @@ namespace WiFi_TH
                                             else
                                             {
                                                 retrycount = retrycount + 1;
+                                                checkit = 7;
                                                 continue;
                                             }
                                             if (checkit == 11)
@@ -207,7 +208,20 @@ namespace WiFi_TH
                                                         oCmd.Dispose();
                                                         goodsave = true;
 
-                                                        if (globalclass.createCSV(otpo2, false, true, true, false) == false)
+                                                        if (globalclass.useSQL)
+                                                        {
+                                                            if (sqlBits.replaceSQLdata(otpo2, true) == false)
+                                                            {
+                                                                System.Windows.Forms.MessageBox.Show(Config.getTrans("msgbox", "", "Error creating SQL data file"));
+                                                                goodsave = false;
+                                                            }
+                                                            else
+                                                            {
+                                                                sqlBits.deleteAllData(otpo2);
+                                                                globalclass.recreateData = true;
+                                                            }
+                                                        }
+                                                        else if (globalclass.createCSV(otpo2, false, true, true, false) == false)
                                                         {
                                                             System.Windows.Forms.MessageBox.Show(Config.getTrans("msgbox", "", "Error creating data file") + globalclass.sensorDebug);
                                                             goodsave = false;
@@ -339,6 +353,20 @@ namespace WiFi_TH
                                                             // save current data:
 
 
+                                                            if (globalclass.useSQL)
+                                                            {
+                                                                if (sqlBits.createSQLData(otpo, true) == false)
+                                                                {
+                                                                    System.Windows.Forms.MessageBox.Show(Config.getTrans("msgbox", "", "Error creating SQL data file"));
+                                                                }
+                                                                else
+                                                                {
+                                                                    globalclass.recreateData = true;
+                                                                    goodsave = true;
+                                                                }
+                                                            }
+                                                            else
+                                                            {
                                                             globalclass.archiveIt(
                                                                 Path.Combine(
                                                                     Environment.GetFolderPath(Environment.SpecialFolder.Personal),
@@ -357,6 +385,7 @@ namespace WiFi_TH
                                                             {
                                                                 globalclass.recreateData = true;
                                                                 goodsave = true;
+                                                            }
                                                             }
 
                                                         }
@@ -846,6 +875,7 @@ namespace WiFi_TH
                                                                         if (globalclass.createCSV(otpo2, false, true, true, false) == false)
                                                                         {
                                                                             System.Windows.Forms.MessageBox.Show(Config.getTrans("msgbox", "", "Error creating data file") + globalclass.sensorDebug);
+                                                                            goodsave = false;
                                                                         }
                                                                     }
                                                                 }
