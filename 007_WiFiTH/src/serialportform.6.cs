@@ -320,6 +320,8 @@ namespace WiFi_TH
                             checkit = 100;
                         }
                     }
+                    else
+                        checkit = 10;
                 }
             }
             else if (whatdoin == 3) //wireless basic settings
@@ -879,6 +881,8 @@ namespace WiFi_TH
                             checkit = 100;
                         }
                     }
+                    else
+                        checkit = 153;
                 }
             }
             else if (whatdoin == 6) //date/time setting
@@ -1364,7 +1368,7 @@ namespace WiFi_TH
                         }
                     }
                     else
-                        checkit = 2;
+                        checkit = 4;
                 }
             }
         }
