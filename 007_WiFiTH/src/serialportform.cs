@@ -165,6 +165,8 @@ namespace WiFi_TH
 
                                     counties += 1;
 
+                                    checkit = 100;
+
                                 }
 
                             }
