@@ -422,6 +422,7 @@ namespace WiFi_TH
             {
                 while (true)
                 {
+                    this.checkit = 0;
                     this.serialPort1.WriteLine("#TC" + Environment.NewLine);
 
                     this.retryval = 0;
@@ -470,6 +471,7 @@ namespace WiFi_TH
                             return false;
                         }
                         num++;
+                        this.checkit = 100;
                     }
                 }
             }
