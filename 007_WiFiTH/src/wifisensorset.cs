@@ -117,7 +117,7 @@ namespace WiFi_TH
             // Each row names a control by its label and up to four nested parent containers. Rows
             // without a translation are ignored.
             dbCommand = new OleDbCommand("select [label],[translation],[parent1],[parent2],[parent3],[parent4] from [translation] where ([form] = 'sensorset' or [form] = 'wifisensorset' or ([form] = 'misc' and label is not null)) order by [parent1],[parent2],[parent3],[parent4],[label]", globalclass.lanconn);
-            dbCommand.CommandType = CommandType.TableDirect;
+            dbCommand.CommandType = CommandType.Text;
             adapter.SelectCommand = dbCommand;
             try
             {
@@ -1585,7 +1585,8 @@ namespace WiFi_TH
         {
             if (globalclass.sensortype.Contains("+"))
             {
-                if (lowalarmval.Text != null && lowalarmval.Text != "")
+                float parsedLow;
+                if (lowalarmval.Text != null && lowalarmval.Text != "" && Single.TryParse(lowalarmval.Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out parsedLow))
                 {
                     if (Convert.ToSingle(lowalarmval.Text,CultureInfo.InvariantCulture) > HIGHESTALARMVAL)
                     {
@@ -1631,7 +1632,8 @@ namespace WiFi_TH
         {
             if (globalclass.sensortype.Contains("+"))
             {
-                if (highalarmval.Text != null && highalarmval.Text != "")
+                float parsedHigh;
+                if (highalarmval.Text != null && highalarmval.Text != "" && Single.TryParse(highalarmval.Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out parsedHigh))
                 {
                     if (Convert.ToSingle(highalarmval.Text, CultureInfo.InvariantCulture) > HIGHESTALARMVAL)
                     {
