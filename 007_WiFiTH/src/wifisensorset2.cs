@@ -92,7 +92,7 @@ namespace WiFi_TH
             // label inside containers. 'misc' rows are shared with other forms and are only taken
             // when label is set.
             SQLcom = new OleDbCommand("select [label],[translation],[parent1],[parent2],[parent3],[parent4] from [translation] where ([form] = 'sensorset2' or ([form] = 'misc' and label is not null)) order by [parent1],[parent2],[parent3],[parent4],[label]", globalclass.lanconn);
-            SQLcom.CommandType = CommandType.TableDirect;
+            SQLcom.CommandType = CommandType.Text;
             adapter.SelectCommand = SQLcom;
 
             try
@@ -988,39 +988,39 @@ namespace WiFi_TH
             {
                 // The delay text is matched against translated strings. If none match, alarmdelay2
                 // keeps its previous value.
-                if (delaytext.Text == Config.getTrans("sensorset", "", "No Delay"))
+                if (delaytext.Text == Config.getTrans("sensorset2", "", "No Delay"))
                 {
                     globalclass.alarmdelay2 = 0;
                 }
-                else if (delaytext.Text == Config.getTrans("sensorset", "", "10 Seconds"))
+                else if (delaytext.Text == Config.getTrans("sensorset2", "", "10 Seconds"))
                 {
                     globalclass.alarmdelay2 = 10;
                 }
-                else if (delaytext.Text == Config.getTrans("sensorset", "", "30 Seconds"))
+                else if (delaytext.Text == Config.getTrans("sensorset2", "", "30 Seconds"))
                 {
                     globalclass.alarmdelay2 = 30;
                 }
-                else if (delaytext.Text == Config.getTrans("sensorset", "", "1 Minute"))
+                else if (delaytext.Text == Config.getTrans("sensorset2", "", "1 Minute"))
                 {
                     globalclass.alarmdelay2 = 60;
                 }
-                else if (delaytext.Text == Config.getTrans("sensorset", "", "5 Minutes"))
+                else if (delaytext.Text == Config.getTrans("sensorset2", "", "5 Minutes"))
                 {
                     globalclass.alarmdelay2 = 300;
                 }
-                else if (delaytext.Text == Config.getTrans("sensorset", "", "30 Minutes"))
+                else if (delaytext.Text == Config.getTrans("sensorset2", "", "30 Minutes"))
                 {
                     globalclass.alarmdelay2 = 1800;
                 }
-                else if (delaytext.Text == Config.getTrans("sensorset", "", "1 Hour"))
+                else if (delaytext.Text == Config.getTrans("sensorset2", "", "1 Hour"))
                 {
                     globalclass.alarmdelay2 = 3600;
                 }
-                else if (delaytext.Text == Config.getTrans("sensorset", "", "6 Hours"))
+                else if (delaytext.Text == Config.getTrans("sensorset2", "", "6 Hours"))
                 {
                     globalclass.alarmdelay2 = 21600;
                 }
-                else if (delaytext.Text == Config.getTrans("sensorset", "", "12 Hours"))
+                else if (delaytext.Text == Config.getTrans("sensorset2", "", "12 Hours"))
                 {
                     globalclass.alarmdelay2 = 42300;
                 }
