@@ -470,7 +470,14 @@ namespace WiFi_TH
 
                                 if (!error)
                                 { 
-                                    command1 = new OleDbCommand("UPDATE sensors set updated = 1, tempalarmhold = " + globalclass.tempalarmhold.ToString() + ", humidalarmhold = " + globalclass.humidalarmhold.ToString() + ", audit = " + globalclass.audit.ToString() + " where sensorno = " + globalclass.sensorlistvals.ToString(), globalclass.dbconn);
+                                    if ((globalclass.sensortype.ToLower() == "el-wifi-dtc") || (globalclass.sensortype.ToLower().Contains("el-wifi-dtp")))
+                                    {
+                                        command1 = new OleDbCommand("UPDATE sensors set updated = 1, tempunit = " + globalclass.tempunit.ToString() + ", tempalarmhold = " + globalclass.tempalarmhold.ToString() + ", humidalarmhold = " + globalclass.tempalarmhold2.ToString() + ", audit = " + globalclass.audit.ToString() + " where sensorno = " + globalclass.sensorlistvals.ToString(), globalclass.dbconn);
+                                    }
+                                    else
+                                    {
+                                        command1 = new OleDbCommand("UPDATE sensors set updated = 1, tempalarmhold = " + globalclass.tempalarmhold.ToString() + ", humidalarmhold = " + globalclass.humidalarmhold.ToString() + ", audit = " + globalclass.audit.ToString() + " where sensorno = " + globalclass.sensorlistvals.ToString(), globalclass.dbconn);
+                                    }
                                     try
                                     {
                                         command1.ExecuteNonQuery();
