@@ -92,7 +92,7 @@ namespace WiFi_TH
             DataSet dses = new DataSet();
             DataTable dstbl = new DataTable();
             cmd = new OleDbCommand("select [label],[translation],[parent1],[parent2],[parent3],[parent4] from [translation] where ([form] = 'settings' or ([form] = 'misc' and label is not null)) order by [parent1],[parent2],[parent3],[parent4],[label]", globalclass.lanconn);
-            cmd.CommandType = CommandType.TableDirect;
+            cmd.CommandType = CommandType.Text;
             adp.SelectCommand = cmd;
             try
             {
