@@ -147,6 +147,7 @@ namespace WiFi_TH
                                     }
 
                                     tryserial = tryserial + 1;
+                                    checkit = 100;
                                 } // end retry loop
                                 goto retrying;
                             } // no response
@@ -397,6 +398,7 @@ namespace WiFi_TH
                                             }
 
                                             tryserial = tryserial + 1;
+                                            checkit = 100;
                                         } // end retry loop
                                         goto retrying;
                                     } // no response
@@ -437,6 +439,7 @@ namespace WiFi_TH
                                         }
 
                                         tryserial = tryserial + 1;
+                                        checkit = 100;
                                     } // end retry loop
                                     goto retrying;
                                 } // no response
@@ -561,6 +564,7 @@ namespace WiFi_TH
                                             }
 
                                             tryserial = tryserial + 1;
+                                            checkit = 100;
                                         } // end retry loop
                                         goto retrying;
                                     } // no response
@@ -602,6 +606,7 @@ namespace WiFi_TH
                                         }
 
                                         tryserial = tryserial + 1;
+                                        checkit = 100;
                                     } // end retry loop
                                     goto retrying;
                                 } // no response
@@ -642,6 +647,7 @@ namespace WiFi_TH
                                     }
 
                                     tryserial = tryserial + 1;
+                                    checkit = 100;
                                 } // end retry loop
                                 goto retrying;
                             } // no response
@@ -676,8 +682,6 @@ namespace WiFi_TH
                             // wait in this call uses it, including the restarted #SG.
                             checktimer.Interval = 500;
                             checktimer.Enabled = true;
-                            // checkit is not reset inside this loop, so each #AK attempt waits
-                            // from whatever value the previous wait left.
                             while (checkit < 101)
                             { // wait for reply
 
@@ -699,6 +703,7 @@ namespace WiFi_TH
                             }
 
                             tryserial = tryserial + 1;
+                            checkit = 100;
                         } // end retry loop
                         goto retrying;
                     } // no response
