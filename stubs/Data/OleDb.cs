@@ -59,7 +59,7 @@ namespace System.Data.OleDb
     public class OleDbCommand : IDisposable
     {
         public string CommandText { get; set; }
-        public CommandType CommandType { get; set; }   // TableDirect holds SELECT text here and runs as text
+        public CommandType CommandType { get; set; }   // TableDirect: CommandText names a table, read whole
         public OleDbConnection Connection { get; set; }
         public OleDbParameterCollection Parameters { get; } = new OleDbParameterCollection();
 
@@ -89,7 +89,8 @@ namespace System.Data.OleDb
         // UPDATE a INNER JOIN b ON .. SET b.x = .. WHERE .. as UPDATE b SET x = .. FROM a WHERE (on) AND (where).
         internal SqliteCommand ToSqlite()
         {
-            string sql = nowMinus.Replace(CommandText, "(julianday('now','localtime') - julianday($1))");
+            string sql = CommandType == CommandType.TableDirect ? "SELECT * FROM [" + CommandText + "]" : CommandText;
+            sql = nowMinus.Replace(sql, "(julianday('now','localtime') - julianday($1))");
             sql = now.Replace(sql, "datetime('now','localtime')");
             Match m = updateJoin.Match(sql);
             if (m.Success)
