@@ -170,6 +170,13 @@ namespace Tests
                 SensorListRig.Sql("UPDATE sensors set temperature = 23.0, humidity = 51, maxrecdate = datetime('now','localtime') where sensorno = 1");
                 Assert.True(SensorListRig.WaitFor(() => SensorListRig.Find(list, "sensortemp_1").Text == "23"));
                 Assert.Equal("51", SensorListRig.Find(list, "sensorhumid_1").Text);
+                // A negative fraction of .8 rounds away from zero; a TH+ reading of 21.5 (stored as
+                // one digit) keeps its half.
+                SensorListRig.Sql("UPDATE sensors set temperature = -5.8, maxrecdate = datetime('now','localtime') where sensorno = 1");
+                Assert.True(SensorListRig.WaitFor(() => SensorListRig.Find(list, "sensortemp_1").Text == "-6"));
+                SensorListRig.Sql("UPDATE sensors set sensortype = 'EL-WiFi-TH+', temperature = 21.5, maxrecdate = datetime('now','localtime') where sensorno = 1");
+                Assert.True(SensorListRig.WaitFor(() => SensorListRig.Find(list, "sensortemp_1").Text == "21"));
+                Assert.True(SensorListRig.WaitFor(() => SensorListRig.Find(list, "sensortempremain_1").Text == "5"));
             }
             finally { SensorListRig.Stop(w); }
         }

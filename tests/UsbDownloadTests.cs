@@ -93,6 +93,16 @@ namespace Tests
             CheckSession(Sessions[1], 5, false, false, ".cld", globalclass.temppath);
         }
 
+        // Signed in, but the cloud cannot be reached: the page still opens, offering the PC only.
+        [Fact]
+        public void CloudOutOfReachLeavesTheDownloadToThePc()
+        {
+            File.WriteAllText(Path.Combine(dir, "settings.txt"), "cloudUrl=http://127.0.0.1:1\nclouduserid=3\ncloudaccountid=7\n");
+            Download(Device("--session", Sessions[1]), false, false);
+
+            CheckSession(Sessions[1], 5, false, false, ".txt");
+        }
+
         [Fact]
         public void FullFlashDownloadEndsAndASessionFromABlocksLastSlotSkipsTheNextHeader()
         {
@@ -120,7 +130,7 @@ namespace Tests
             // The download reads and writes no database rows: the one built beside the program serves.
             outerwin.dbfile = "wifith.mdb";
             databits.configfile = Path.Combine(dir, "settings.txt");
-            if (!cloud)
+            if (!cloud && !File.Exists(databits.configfile))
                 File.WriteAllText(databits.configfile, "clouduserid=0\ncloudaccountid=0\n");
             w = new outerwin();
             w.Show();
