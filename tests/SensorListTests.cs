@@ -254,7 +254,7 @@ namespace Tests
             finally { SensorListRig.Stop(w); }
         }
 
-        // sensorlist.7.cs asked for sensor_small_red_f_* while the art is named sensor_small_f_red_*:
+        // sensorlist.commands.cs asked for sensor_small_red_f_* while the art is named sensor_small_f_red_*:
         // a °F tile with an error whose alarm state then changed lost its background.
         [Fact]
         public void FahrenheitTileWithAnErrorKeepsItsRedArtWhenItsAlarmChanges()

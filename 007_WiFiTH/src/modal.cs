@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace WiFi_TH
 {
     /// <summary>
-    /// A grey, half-transparent overlay the sensor list lays over itself (sensorlist.3.cs sensor_Click)
+    /// A grey, half-transparent overlay the sensor list lays over itself (sensorlist.handlers.cs sensor_Click)
     /// before it grabs the screen for the enlarged single-sensor view. The caller sets its bounds.
     /// </summary>
     public class modal : Form

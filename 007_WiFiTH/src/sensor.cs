@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace WiFi_TH
 {
     /// <summary>
-    /// The enlarged view of one sensor's tile (sensorlist.3.cs sensor_Click): an MDI child over the
+    /// The enlarged view of one sensor's tile (sensorlist.handlers.cs sensor_Click): an MDI child over the
     /// list, whose BackgroundImage the list sets to a greyed snapshot of itself. It draws the large
     /// tile art for the sensor's type, unit and alarm state in the middle and shows the reading in
     /// the labels "temp", "tempremain", "humid", "sensorname" and "tempunit" ("1" = °C), which the

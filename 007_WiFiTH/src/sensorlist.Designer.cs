@@ -8,7 +8,7 @@ namespace WiFi_TH
 {
     /// <summary>
     /// The sensor list page: fields, constructor, designer layout and Load. The tiles themselves are
-    /// built at run time by populatesensors (sensorlist.2.cs) inside innerPanel.
+    /// built at run time by populatesensors (sensorlist.populate.cs) inside innerPanel.
     /// </summary>
     public partial class sensorlist : Form
     {
@@ -18,7 +18,7 @@ namespace WiFi_TH
         // Sensor numbers (sensors.sensorno) of the selected tiles; 0 marks a free slot.
         private int[] selectsensor = new int[0];
         private DataSet ds = new DataSet();
-        // "sensorno,connect text" pairs kept across a layout change (sensorlist.4.cs).
+        // "sensorno,connect text" pairs kept across a layout change (sensorlist.layout.cs).
         private ArrayList cons = new ArrayList();
         private Color gr;
         private Color rd;
@@ -90,7 +90,7 @@ namespace WiFi_TH
             rd = Color.Red;
         }
 
-        /// <summary>Only used to vary a tile's build (sensorlist.2.cs); the value is not kept.</summary>
+        /// <summary>Only used to vary a tile's build (sensorlist.populate.cs); the value is not kept.</summary>
         private int GetRandomInt(int min, int max)
         {
             return random.Next(min, max);
@@ -181,7 +181,7 @@ namespace WiFi_TH
             this.selalllabel.Click += new EventHandler(this.selall_Click);
 
             // column headings of the row layouts: normalheadings over the columns both share, listhead
-            // from the status column on, where the list layout puts its reading instead (sensorlist.2.cs)
+            // from the status column on, where the list layout puts its reading instead (sensorlist.populate.cs)
             this.normalheadings = new Panel();
             this.normalheadings.Name = "normalheadings";
             this.normalheadings.BackColor = Color.Transparent;

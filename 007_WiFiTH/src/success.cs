@@ -7,7 +7,7 @@ namespace WiFi_TH
     /// <summary>
     /// The last page of the set-up over USB (outerwin.showsuccess): it writes the settings into the
     /// sensor over serial and into its sensors row, with the save the sensor needs. The #SC
-    /// settings string has the fields #SG answers (serialportform.3.cs), temperatures in °C:
+    /// settings string has the fields #SG answers (serialportform.sensorsettings.cs), temperatures in °C:
     /// name, sample period, samples, temp max, temp min, humidity (or channel 2) max and min, the
     /// alarm flags temp max, temp min, humidity (channel 2) max, min, the unit (1 = °C), temp hold,
     /// humidity (channel 2) hold; an alert module's: name, sound, volume (0 = no sound), visual,
