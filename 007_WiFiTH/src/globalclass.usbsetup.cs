@@ -2,7 +2,7 @@ using System;
 
 namespace WiFi_TH
 {
-    // [usb-setup]: the check of a sensor name the set-up pages make before Next (settings.cs:770,
+    // The check of a sensor name the set-up pages make before Next (settings.cs:770,
     // alertsettings.cs:342, sensorset_tc.cs:1400).
     public static partial class globalclass
     {

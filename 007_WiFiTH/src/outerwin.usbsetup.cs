@@ -3,8 +3,8 @@ using System.Windows.Forms;
 
 namespace WiFi_TH
 {
-    // The members of outerwin for the set-up of a sensor over USB and for the cloud ([usb-setup],
-    // [cloud-setup]): connect / connect_cloud -> networks (-> netadvanced) -> settings or
+    // The members of outerwin for the set-up of a sensor over USB and for the cloud:
+    // connect / connect_cloud -> networks (-> netadvanced) -> settings or
     // alertsettings -> the alarm pages -> success. The temperature-alarm page of T/TP/TH types is
     // wifisensorset, the WiFi flow's page; while a set-up over USB is in progress its Next, Back and
     // Cancel come here through showwifisuccess, showwifisensorset2, hidewifisensorset and cancelit1.
