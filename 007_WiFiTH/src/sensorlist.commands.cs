@@ -176,22 +176,22 @@ namespace WiFi_TH
             Label label = (Label) sender;
             // The label text must contain "sec" and start with an integer, e.g. "-15 sec" gives
             // -15. Without "sec", IndexOf returns -1 and Substring throws.
-            int num = Convert.ToInt32(label.Text.Substring(0, label.Text.IndexOf("sec")).Trim());
+            int seconds = Convert.ToInt32(label.Text.Substring(0, label.Text.IndexOf("sec")).Trim());
             string text = label.Name.Substring(label.Name.IndexOf("_") + 1);
             if (((Label)this.innerPanel.Controls["sensor_" + text].Controls["connect_" + text]).Text == Config.getTrans("sensorlist", "", "Connected"))
             {
                 // Colours apply only while the unit shows as connected, and any other state leaves
                 // the colour as it was. For example, "-5 sec" turns orange, "-15 sec" turns red,
                 // and "0 sec" or any positive count turns green.
-                if ((num < 0) && (num > -10))
+                if ((seconds < 0) && (seconds > -10))
                 {
                     label.ForeColor = Color.Orange;
                 }
-                else if (num < -10)
+                else if (seconds < -10)
                 {
                     label.ForeColor = Color.Red;
                 }
-                else if (num >= -20)
+                else if (seconds >= -20)
                 {
                     label.ForeColor = this.gr;
                 }
@@ -220,10 +220,10 @@ namespace WiFi_TH
             // PictureBox. Any other control, or a non-numeric second part, leaves without doing
             // anything.
             Control sourceControl = ((ContextMenuStrip) ((ToolStripMenuItem) sender).Owner).SourceControl;
-            int num = 0;
+            int sensorno = 0;
             try
             {
-                num = Convert.ToInt32(((Panel) sourceControl).Name.Split(new char[] { '_' })[1]);
+                sensorno = Convert.ToInt32(((Panel) sourceControl).Name.Split(new char[] { '_' })[1]);
             }
             catch
             {
@@ -231,13 +231,13 @@ namespace WiFi_TH
                 {
                     Label label = (Label)sourceControl;
                     string name = label.Name;
-                    num = Convert.ToInt32(label.Name.Split(new char[] { '_' })[1]);
+                    sensorno = Convert.ToInt32(label.Name.Split(new char[] { '_' })[1]);
                 }
                 catch
                 {
                     try
                     {
-                        num = Convert.ToInt32(((PictureBox)sourceControl).Name.Split(new char[] { '_' })[1]);
+                        sensorno = Convert.ToInt32(((PictureBox)sourceControl).Name.Split(new char[] { '_' })[1]);
                     }
                     catch
                     {
@@ -246,21 +246,21 @@ namespace WiFi_TH
                 }
             }
             // Alert units store no readings, so for them the handler only shows a message.
-            if (this.innerPanel.Controls["sensor_" + num].Controls["sensortype_" + num].Text.ToLower() == "el-wifi-alert")
+            if (this.innerPanel.Controls["sensor_" + sensorno].Controls["sensortype_" + sensorno].Text.ToLower() == "el-wifi-alert")
             {
                 MessageBox.Show(Config.getTrans("msgbox", "", "The EL-WiFi-Alert does not store readings"), Config.getTrans("msgboxlabel", "", "No Readings"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             else
             {
-                string[] textArray1 = new string[] {Config.getTrans("msgbox", "", "Are you sure you want to delete all readings for this"), " ", Config.sensorname, "?"};
-                if (MessageBox.Show(string.Concat(textArray1), Config.getTrans("msgboxlabel", "", "Are you sure?"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+                string[] confirmText = new string[] {Config.getTrans("msgbox", "", "Are you sure you want to delete all readings for this"), " ", Config.sensorname, "?"};
+                if (MessageBox.Show(string.Concat(confirmText), Config.getTrans("msgboxlabel", "", "Are you sure?"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                 {
                     return;
                 }
                 this.archiveDelPath = "";
                 this.archiveDelData = false;
-                string[] textArray2 = new string[] {Config.getTrans("msgbox", "", "Would you like to archive"), " ", Config.sensorname, " ", Config.getTrans("msgbox", "", "data"), "?"};
-                if (MessageBox.Show(string.Concat(textArray2), Config.getTrans("msgboxlabel", "", "Archive Data"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                string[] archiveText = new string[] {Config.getTrans("msgbox", "", "Would you like to archive"), " ", Config.sensorname, " ", Config.getTrans("msgbox", "", "data"), "?"};
+                if (MessageBox.Show(string.Concat(archiveText), Config.getTrans("msgboxlabel", "", "Archive Data"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     FolderBrowserDialog dialog = new FolderBrowserDialog();
                     // Cancelling the folder dialog ends the whole delete, not just the archive
@@ -278,7 +278,7 @@ namespace WiFi_TH
                 }
                 // Maps the on-screen sensor number to the database sensorid. The scalar query is
                 // executed twice, once for the DBNull check and once for the value.
-                OleDbCommand command = new OleDbCommand(@"SELECT sensorid from sensors where sensorno = " + num.ToString(), globalclass.dbconn);
+                OleDbCommand command = new OleDbCommand(@"SELECT sensorid from sensors where sensorno = " + sensorno.ToString(), globalclass.dbconn);
                 if (!Convert.IsDBNull(command.ExecuteScalar()))
                 {
                     int id = Convert.ToInt32(command.ExecuteScalar());
@@ -440,22 +440,22 @@ namespace WiFi_TH
         private void resetAlarmToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Control sourceControl = ((ContextMenuStrip) ((ToolStripMenuItem) sender).Owner).SourceControl;
-            int num = 0;
+            int sensorno = 0;
             try
             {
-                num = Convert.ToInt32(((Panel) sourceControl).Name.Split(new char[] { '_' })[1]);
+                sensorno = Convert.ToInt32(((Panel) sourceControl).Name.Split(new char[] { '_' })[1]);
             }
             catch
             {
                 try
                 {
-                    num = Convert.ToInt32(((Label)sourceControl).Name.Split(new char[] { '_'})[1]);
+                    sensorno = Convert.ToInt32(((Label)sourceControl).Name.Split(new char[] { '_'})[1]);
                 }
                 catch
                 {
                     try
                     {
-                        num = Convert.ToInt32(((PictureBox)sourceControl).Name.Split(new char[] { '_' })[1]);
+                        sensorno = Convert.ToInt32(((PictureBox)sourceControl).Name.Split(new char[] { '_' })[1]);
                     }
                     catch
                     {
@@ -467,12 +467,12 @@ namespace WiFi_TH
             {
                 // Sets a reset flag in the sensors table, and any database error is ignored.
                 // alarmalready is cleared whether or not the update succeeded.
-                new OleDbCommand(@"UPDATE sensors set resetalarm = 1 where sensorno = " + num.ToString(), globalclass.dbconn).ExecuteNonQuery();
+                new OleDbCommand(@"UPDATE sensors set resetalarm = 1 where sensorno = " + sensorno.ToString(), globalclass.dbconn).ExecuteNonQuery();
             }
             catch
             {
             }
-            this.innerPanel.Controls["sensor_" + num].Controls["alarmalready_" + num].Text = "";
+            this.innerPanel.Controls["sensor_" + sensorno].Controls["alarmalready_" + sensorno].Text = "";
         }
 
         private void sensorlist_KeyDown(object sender, KeyEventArgs e)
@@ -496,10 +496,10 @@ namespace WiFi_TH
 
         private void deleteSensorToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            string[] textArray1 = new string[] {Config.getTrans("msgbox", "", "Are you sure you want to delete the selected"), " ", Config.sensorname, "s?"};
-            if (MessageBox.Show(string.Concat(textArray1), Config.getTrans("msgboxlabel", "", "Are you sure?"), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) != DialogResult.No)
+            string[] confirmText = new string[] {Config.getTrans("msgbox", "", "Are you sure you want to delete the selected"), " ", Config.sensorname, "s?"};
+            if (MessageBox.Show(string.Concat(confirmText), Config.getTrans("msgboxlabel", "", "Are you sure?"), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) != DialogResult.No)
             {
-                bool flag = false;
+                bool hasReadings = false;
                 int index = 0;
                 // Looks for at least one selected, non-zero entry that is not an alert unit. Zero
                 // entries are empty slots. The archive prompt appears only if such a unit is
@@ -511,15 +511,15 @@ namespace WiFi_TH
                         index++;
                         continue;
                     }
-                    flag = true;
+                    hasReadings = true;
                     break;
                 }
-                if (flag)
+                if (hasReadings)
                 {
                     this.archiveDelPath = "";
                     this.archiveDelData = false;
-                    string[] textArray2 = new string[] {Config.getTrans("msgbox", "", "Would you like to archive"), " ", Config.sensorname, " ", Config.getTrans("msgbox", "", "data"), "?"};
-                    if (MessageBox.Show(string.Concat(textArray2), Config.getTrans("msgboxlabel", "", "Archive Data"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                    string[] archiveText = new string[] {Config.getTrans("msgbox", "", "Would you like to archive"), " ", Config.sensorname, " ", Config.getTrans("msgbox", "", "data"), "?"};
+                    if (MessageBox.Show(string.Concat(archiveText), Config.getTrans("msgboxlabel", "", "Archive Data"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
                         FolderBrowserDialog dialog = new FolderBrowserDialog();
                         if (dialog.ShowDialog() == DialogResult.OK)
@@ -598,7 +598,7 @@ namespace WiFi_TH
 
         private void moreInfoToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            short num = 0;
+            short selected = 0;
             int index = 0;
             // Counts the non-zero entries in selectsensor. Details open only when zero or one unit
             // is selected, and the right-clicked control decides which one.
@@ -606,17 +606,17 @@ namespace WiFi_TH
             {
                 if (selectsensor[index] != 0)
                 {
-                    num = (short) (num + 1);
+                    selected = (short) (selected + 1);
                 }
                 index++;
             }
-            if (num <= 1)
+            if (selected <= 1)
             {
                 Control sourceControl = ((ContextMenuStrip) ((ToolStripMenuItem) sender).Owner).SourceControl;
-                int num3 = 0;
+                int sensorno = 0;
                 try
                 {
-                    num3 = Convert.ToInt32(((Panel) sourceControl).Name.Split(new char[] { '_' })[1]);
+                    sensorno = Convert.ToInt32(((Panel) sourceControl).Name.Split(new char[] { '_' })[1]);
                 }
                 catch
                 {
@@ -624,13 +624,13 @@ namespace WiFi_TH
                     {
                         Label label = (Label)sourceControl;
                         string name = label.Name;
-                        num3 = Convert.ToInt32(label.Name.Split(new char[] { '_' })[1]);
+                        sensorno = Convert.ToInt32(label.Name.Split(new char[] { '_' })[1]);
                     }
                     catch
                     {
                         try
                         {
-                            num3 = Convert.ToInt32(((PictureBox)sourceControl).Name.Split(new char[] { '_' })[1]);
+                            sensorno = Convert.ToInt32(((PictureBox)sourceControl).Name.Split(new char[] { '_' })[1]);
                         }
                         catch
                         {
@@ -638,21 +638,21 @@ namespace WiFi_TH
                         }
                     }
                 }
-                OleDbCommand command = new OleDbCommand(@"SELECT sensorid from sensors where sensorno = " + num3.ToString(), globalclass.dbconn);
+                OleDbCommand command = new OleDbCommand(@"SELECT sensorid from sensors where sensorno = " + sensorno.ToString(), globalclass.dbconn);
                 if (!Convert.IsDBNull(command.ExecuteScalar()))
                 {
-                    int num4 = Convert.ToInt32(command.ExecuteScalar());
+                    int sensorid = Convert.ToInt32(command.ExecuteScalar());
                     command.Dispose();
                     // The dialog receives the database sensorid, not the on-screen number.
-                    moreinfo info = new moreinfo(num4);
+                    moreinfo info = new moreinfo(sensorid);
                     info.ShowDialog();
                     info.Dispose();
                 }
             }
             else
             {
-                string[] textArray1 = new string[] {Config.getTrans("msgbox", "", "To display"), " ", Config.sensorname, " ", Config.getTrans("msgbox", "", "properties please select a single"), " ", Config.sensorname};
-                MessageBox.Show(string.Concat(textArray1), Config.getTrans("msgboxlabel", "", "Unable to show properties"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                string[] noticeText = new string[] {Config.getTrans("msgbox", "", "To display"), " ", Config.sensorname, " ", Config.getTrans("msgbox", "", "properties please select a single"), " ", Config.sensorname};
+                MessageBox.Show(string.Concat(noticeText), Config.getTrans("msgboxlabel", "", "Unable to show properties"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
         }
 

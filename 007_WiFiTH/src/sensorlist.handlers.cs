@@ -24,26 +24,26 @@ namespace WiFi_TH
             if (e.Button == MouseButtons.Right)
             {
                 if (all.Checked) ctrldown = true;
-                Int32 num = 0;
+                Int32 sensorno = 0;
                 try
                 {
                     // Control names end in "_<sensor number>", so "sensor_12" gives 12. The sender
                     // is tried as Panel, then Label, then PictureBox, and anything else is
                     // ignored.
-                    num = Convert.ToInt32(((Panel)sender).Name.Split(new char[] { '_' })[1]);
+                    sensorno = Convert.ToInt32(((Panel)sender).Name.Split(new char[] { '_' })[1]);
                     
                 }
                 catch
                 {
                     try
                     {
-                        num = Convert.ToInt32(((Label)sender).Name.Split(new char[] { '_' })[1]);
+                        sensorno = Convert.ToInt32(((Label)sender).Name.Split(new char[] { '_' })[1]);
                     }
                     catch
                     {
                         try
                         {
-                            num = Convert.ToInt32(((PictureBox)sender).Name.Split(new char[] { '_' })[1]);
+                            sensorno = Convert.ToInt32(((PictureBox)sender).Name.Split(new char[] { '_' })[1]);
                             
                         }
                         catch
@@ -63,12 +63,12 @@ namespace WiFi_TH
                     {
                         if (selectsensor[i] == 0)
                         {
-                            selectsensor[i] = num;
+                            selectsensor[i] = sensorno;
                             break;
                         }
                     }
-                    sel = (PictureBox)innerPanel.Controls["sensor_" + num.ToString()].Controls["selected_" + num.ToString()];
-                    Panel newp = (Panel)innerPanel.Controls["sensor_" + num.ToString()];
+                    sel = (PictureBox)innerPanel.Controls["sensor_" + sensorno.ToString()].Controls["selected_" + sensorno.ToString()];
+                    Panel newp = (Panel)innerPanel.Controls["sensor_" + sensorno.ToString()];
                     sel.Image = (Image)Config.getImg("radio_on");
                     // Selected rows use 45,45,45 and unselected rows 61,59,60. These must match
                     // across all the selection handlers.
@@ -94,9 +94,9 @@ namespace WiFi_TH
 
                     if (!clicked)
                     {
-                        selectsensor[0] = num;
-                        sel = (PictureBox)innerPanel.Controls["sensor_" + num.ToString()].Controls["selected_" + num.ToString()];
-                        Panel newp = (Panel)innerPanel.Controls["sensor_" + num.ToString()];
+                        selectsensor[0] = sensorno;
+                        sel = (PictureBox)innerPanel.Controls["sensor_" + sensorno.ToString()].Controls["selected_" + sensorno.ToString()];
+                        Panel newp = (Panel)innerPanel.Controls["sensor_" + sensorno.ToString()];
                         sel.Image = (Image)Config.getImg("radio_on");
                         newp.BackColor = Color.FromArgb(45, 45, 45);
                     }
@@ -116,22 +116,22 @@ namespace WiFi_TH
         {
             // Mono raises Click for the right button too; on Windows the context menu takes it.
             if (e is MouseEventArgs me && me.Button != MouseButtons.Left) return;
-            Int32 num = 0;
+            Int32 sensorno = 0;
             try
             {
-                num = Convert.ToInt32(((Panel)sender).Name.Split(new char[] { '_' })[1]);
+                sensorno = Convert.ToInt32(((Panel)sender).Name.Split(new char[] { '_' })[1]);
             }
             catch
             {
                 try
                 {
-                    num = Convert.ToInt32(((Label)sender).Name.Split(new char[] { '_' })[1]);
+                    sensorno = Convert.ToInt32(((Label)sender).Name.Split(new char[] { '_' })[1]);
                 }
                 catch
                 {
                     try
                     {
-                        num = Convert.ToInt32(((PictureBox)sender).Name.Split(new char[] { '_' })[1]);
+                        sensorno = Convert.ToInt32(((PictureBox)sender).Name.Split(new char[] { '_' })[1]);
 
                     }
                     catch
@@ -146,7 +146,7 @@ namespace WiFi_TH
                 bool clicked = false;
                 for (int i = 0; i < selectsensor.Length; i++)
                 {
-                    if (selectsensor[i] == System.Convert.ToInt32(num))
+                    if (selectsensor[i] == System.Convert.ToInt32(sensorno))
                     {
                         clicked = true;
                         selectsensor[i] = 0;
@@ -157,8 +157,8 @@ namespace WiFi_TH
                 // select-all box is cleared too.
                 if (clicked)
                 {
-                    sel = (PictureBox)innerPanel.Controls["sensor_" + num.ToString()].Controls["selected_" + num.ToString()];
-                    Panel newp = (Panel)innerPanel.Controls["sensor_" + num.ToString()];
+                    sel = (PictureBox)innerPanel.Controls["sensor_" + sensorno.ToString()].Controls["selected_" + sensorno.ToString()];
+                    Panel newp = (Panel)innerPanel.Controls["sensor_" + sensorno.ToString()];
                     sel.Image = (Image)Config.getImg("radio_off");
                     newp.BackColor = Color.FromArgb(61, 59, 60);
 
@@ -171,12 +171,12 @@ namespace WiFi_TH
                 {
                     if (selectsensor[i] == 0)
                     {
-                        selectsensor[i] = num;
+                        selectsensor[i] = sensorno;
                         break;
                     }
                 }
-                sel = (PictureBox)innerPanel.Controls["sensor_" + num.ToString()].Controls["selected_" + num.ToString()];
-                Panel newp2 = (Panel)innerPanel.Controls["sensor_" + num.ToString()];
+                sel = (PictureBox)innerPanel.Controls["sensor_" + sensorno.ToString()].Controls["selected_" + sensorno.ToString()];
+                Panel newp2 = (Panel)innerPanel.Controls["sensor_" + sensorno.ToString()];
                 sel.Image = (Image)Config.getImg("radio_on");
                 newp2.BackColor = Color.FromArgb(45, 45, 45);
                 
@@ -192,7 +192,7 @@ namespace WiFi_TH
                     {
                         // Only this flag matters after the loop, because every selected row is
                         // cleared either way.
-                        if (selectsensor[i] == num) clicked = true;
+                        if (selectsensor[i] == sensorno) clicked = true;
                         sel = (PictureBox)innerPanel.Controls["sensor_" + selectsensor[i].ToString()].Controls["selected_" + selectsensor[i].ToString()];
                         Panel newp = (Panel)innerPanel.Controls["sensor_" + selectsensor[i].ToString()];
                         sel.Image = (Image)Config.getImg("radio_off");
@@ -204,9 +204,9 @@ namespace WiFi_TH
 
                 if (!clicked)
                 {
-                    selectsensor[0] = num;
-                    sel = (PictureBox)innerPanel.Controls["sensor_" + num.ToString()].Controls["selected_" + num.ToString()];
-                    Panel newp3 = (Panel)innerPanel.Controls["sensor_" + num.ToString()];
+                    selectsensor[0] = sensorno;
+                    sel = (PictureBox)innerPanel.Controls["sensor_" + sensorno.ToString()].Controls["selected_" + sensorno.ToString()];
+                    Panel newp3 = (Panel)innerPanel.Controls["sensor_" + sensorno.ToString()];
                     sel.Image = (Image)Config.getImg("radio_on");
                     newp3.BackColor = Color.FromArgb(45, 45, 45);
                 }
@@ -221,23 +221,23 @@ namespace WiFi_TH
           
             // In grid view a click also updates the selection before the detail view opens.
             if (globalclass.sensorview == "grid") sensorrow_click(sender, e);
-            // num stays -1 when the sender is none of the three control types.
-            int num = -1;
+            // sensorno stays -1 when the sender is none of the three control types.
+            int sensorno = -1;
             try
             {
-                num = Convert.ToInt32(((Panel)sender).Name.Split(new char[] { '_' })[1]);
+                sensorno = Convert.ToInt32(((Panel)sender).Name.Split(new char[] { '_' })[1]);
             }
             catch
             {
                 try
                 {
-                    num = Convert.ToInt32(((PictureBox)sender).Name.Split(new char[] { '_' })[1]);
+                    sensorno = Convert.ToInt32(((PictureBox)sender).Name.Split(new char[] { '_' })[1]);
                 }
                 catch
                 {
                     try
                     {
-                        num = Convert.ToInt32(((Label)sender).Name.Split(new char[] { '_' })[1]);
+                        sensorno = Convert.ToInt32(((Label)sender).Name.Split(new char[] { '_' })[1]);
                     }
                     catch
                     {
@@ -246,12 +246,12 @@ namespace WiFi_TH
 
             }
             // Rows whose insync box is checked do not open a detail view.
-            CheckBox nosync = (CheckBox)innerPanel.Controls["sensor_" + num.ToString()].Controls["insync_" + num.ToString()];
+            CheckBox nosync = (CheckBox)innerPanel.Controls["sensor_" + sensorno.ToString()].Controls["insync_" + sensorno.ToString()];
             if (nosync.Checked == true)
             {
                 return;
             }
-            if (num > -1)
+            if (sensorno > -1)
             {
                 // Every row's reading labels are hidden before the snapshot so the image carries
                 // no values. They are restored per sensor type after the file is saved.
@@ -320,7 +320,7 @@ namespace WiFi_TH
                 foreach (DataRow readrow in ds.Tables[0].Rows)
                 {
                     CheckBox nosync2 = (CheckBox)innerPanel.Controls["sensor_" + readrow[4].ToString()].Controls["insync_" + readrow[4].ToString()];
-                    if (Convert.ToInt32(readrow[4]) == num)
+                    if (Convert.ToInt32(readrow[4]) == sensorno)
                     {
                         mytemp = Convert.ToInt32(readrow[8]);
                     }
@@ -366,7 +366,7 @@ namespace WiFi_TH
 
                 // The detail view fills the parent: the parent size less both side borders, the
                 // title bar and 4 pixels.
-                sensor newpaned = new sensor(this,num,m_parent);
+                sensor newpaned = new sensor(this,sensorno,m_parent);
                 // A Bitmap built from a file keeps that file locked while the image is alive. A
                 // fixed name could therefore not be saved again while a detail view still uses its
                 // snapshot.
@@ -375,10 +375,10 @@ namespace WiFi_TH
                 newpaned.Top = 0;
                 newpaned.Width = m_parent.Width - globalclass.bwidth * 2 - 4;
                 newpaned.Height = m_parent.Height - globalclass.bwidth - globalclass.tbar - 4;
-                newpaned.Controls["temp"].Text = innerPanel.Controls["sensor_" + num.ToString()].Controls["sensorprev_" + num.ToString()].Controls["sensortemp_" + num.ToString()].Text;
-                newpaned.Controls["tempremain"].Text = innerPanel.Controls["sensor_" + num.ToString()].Controls["sensorprev_" + num.ToString()].Controls["sensortempremain_" + num.ToString()].Text;
-                newpaned.Controls["humid"].Text = innerPanel.Controls["sensor_" + num.ToString()].Controls["sensorprev_" + num.ToString()].Controls["sensorhumid_" + num.ToString()].Text;
-                newpaned.Controls["sensorname"].Text = innerPanel.Controls["sensor_" + num.ToString()].Controls["sensorname_" + num.ToString()].Text;
+                newpaned.Controls["temp"].Text = innerPanel.Controls["sensor_" + sensorno.ToString()].Controls["sensorprev_" + sensorno.ToString()].Controls["sensortemp_" + sensorno.ToString()].Text;
+                newpaned.Controls["tempremain"].Text = innerPanel.Controls["sensor_" + sensorno.ToString()].Controls["sensorprev_" + sensorno.ToString()].Controls["sensortempremain_" + sensorno.ToString()].Text;
+                newpaned.Controls["humid"].Text = innerPanel.Controls["sensor_" + sensorno.ToString()].Controls["sensorprev_" + sensorno.ToString()].Controls["sensorhumid_" + sensorno.ToString()].Text;
+                newpaned.Controls["sensorname"].Text = innerPanel.Controls["sensor_" + sensorno.ToString()].Controls["sensorname_" + sensorno.ToString()].Text;
                 newpaned.Controls["tempunit"].Text = mytemp.ToString();
                 
                 newpaned.MdiParent = m_parent;

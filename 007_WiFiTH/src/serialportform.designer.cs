@@ -87,8 +87,8 @@ namespace WiFi_TH
 							{
 								','
 							});
-                                int num = 1;
-                                for (int i = 0; i < num; i++)
+                                int passes = 1;
+                                for (int i = 0; i < passes; i++)
                                 {
                                     this.checkit = 5;
                                     this.readingval.Text = "";
@@ -415,7 +415,7 @@ namespace WiFi_TH
         {
             this.readingval.Text = "";
             this.whatdoin = 6;
-            int num = 0;
+            int tries = 0;
             this.checkit = 0;
             
             try
@@ -465,12 +465,12 @@ namespace WiFi_TH
                         {
                             break;
                         }
-                        if (num >= 3)
+                        if (tries >= 3)
                         {
-                            num = 0;
+                            tries = 0;
                             return false;
                         }
-                        num++;
+                        tries++;
                         this.checkit = 100;
                     }
                 }
@@ -485,7 +485,7 @@ namespace WiFi_TH
         {
             this.readingval.Text = "";
             this.whatdoin = 10;
-            int num = 0;
+            int tries = 0;
             try
             {
                 while (true)
@@ -701,12 +701,12 @@ namespace WiFi_TH
                         {
                             break;
                         }
-                        if (num >= 3)
+                        if (tries >= 3)
                         {
-                            num = 0;
+                            tries = 0;
                             return false;
                         }
-                        num++;
+                        tries++;
                         this.checkit = 100;
                     }
                 }
