@@ -196,9 +196,13 @@ namespace Tests
             RequireProgramFolder();
             Start("--mac", "00.11.22.33.44.01", "--product", "P0102", "--networks", "TestNet:-55:S3", "--settings", "60,1,30.00,0.00,80.00,20.00,0,0,0,0,1,0,0");
             JoinNetwork(ToNetworks(w.homepage.setupbut), "secret123");
+            // °F, then back to the sensor's °C: the limits come back to the sensor's own.
+            Press(Page<settings>(), "tempf_off_Click");
+            Press(Page<settings>(), "tempc_off_Click");
             Settings("Lab1", 300);
             // The temperature alarms of a TH sensor: the WiFi flow's page, routed for this flow.
             wifisensorset temps = Page<wifisensorset>();
+            Assert.Equal("30.0", Ctl(temps, "highalarmval").Text);
             Press(temps, "lowalarmon_Click");
             Press(temps, "lowAlarmItem_Click", "lowAlarmPnl_5");
             Press(temps, "highalarmon_Click");

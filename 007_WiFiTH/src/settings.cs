@@ -821,9 +821,9 @@ namespace WiFi_TH
         public void convTemps()
         {
             // The limits are converted only when the scale shown differs from globalclass.tempunit
-            // (1 = °C, 0 = °F). tempunit changes only in saveglobs on Next, so the comparison is
-            // against the last saved unit, not the last one clicked. The second pair of limits
-            // sits in its own try, so a failure there leaves the first pair converted.
+            // (1 = °C, 0 = °F), which then follows the scale clicked, so the limits stay in it. The
+            // second pair of limits sits in its own try, so a failure there leaves the first pair
+            // converted.
             if (selectedtemp.Text == "°C")
             {
                 if (globalclass.tempunit == 0)
@@ -837,7 +837,7 @@ namespace WiFi_TH
                         globalclass.tempmin2 = settings.ftoc(globalclass.tempmin2);
                     }
                     catch { }
-
+                    globalclass.tempunit = 1;
                 }
             }
             else if (globalclass.tempunit == 1)
@@ -850,6 +850,7 @@ namespace WiFi_TH
                     globalclass.tempmin2 = (float)Convert.ToSingle(settings.ctof(globalclass.tempmin2), CultureInfo.InvariantCulture);
                 }
                 catch { }
+                globalclass.tempunit = 0;
             }
         }
 
