@@ -122,6 +122,14 @@ namespace Tests
             CheckSession("1700000000,60,2000:500x11", 11, false, false, ".txt");
         }
 
+        [Fact]
+        public void SessionSentUpToABlocksEndStartsAtTheNextBlocksFirstReading()
+        {
+            Download(Device("--logflash", Flash(511, 510)), false, false);
+
+            CheckSession("1700000060,60,2001:501x10", 10, false, false, ".txt");
+        }
+
         // ---- the flow ----
 
         /// <summary>Opens the download page as the plug-in test does, makes the choices and presses Next.</summary>
@@ -209,17 +217,17 @@ namespace Tests
         }
 
         /// <summary>
-        /// A 2 MiB flash image: block 0 NEW with slots 0-508 sent (time 0) and slot 509 unsent, block 1
-        /// CONT with 10 more readings, blocks 2 to used-1 NEW with no readings, the rest unused.
+        /// A 2 MiB flash image: block 0 NEW with its first slots sent (time 0) and the rest of its 510 unsent,
+        /// block 1 CONT with 10 more readings, blocks 2 to used-1 NEW with no readings, the rest unused.
         /// </summary>
-        string Flash(int used)
+        string Flash(int used, int sent = 509)
         {
             byte[] f = Enumerable.Repeat((byte)0xFF, 2097152).ToArray();
             Action<int, uint, uint> header = (b, m, t) => { BitConverter.GetBytes(m).CopyTo(f, b * 4096); BitConverter.GetBytes(t).CopyTo(f, b * 4096 + 4); BitConverter.GetBytes(0u).CopyTo(f, b * 4096 + 8); BitConverter.GetBytes((ushort)60).CopyTo(f, b * 4096 + 12); BitConverter.GetBytes((ushort)1).CopyTo(f, b * 4096 + 14); };
             Action<int, uint, short> reading = (a, t, v) => { BitConverter.GetBytes(t).CopyTo(f, a); BitConverter.GetBytes(v).CopyTo(f, a + 4); BitConverter.GetBytes((short)(v - 1500)).CopyTo(f, a + 6); };
             header(0, 1, 1700000000 - 509 * 60);
             for (int s = 0; s < 510; s++)
-                reading(16 + s * 8, s < 509 ? 0 : 1700000000u, 2000);
+                reading(16 + s * 8, s < sent ? 0 : 1700000000u, 2000);
             header(1, 2, 1700000060);
             for (int s = 0; s < 10; s++)
                 reading(4096 + 16 + s * 8, 1700000060u + (uint)s * 60, (short)(2001 + s));

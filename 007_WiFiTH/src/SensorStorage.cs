@@ -425,6 +425,16 @@ namespace WiFi_TH
                             break;
 
                         contBlocks++;
+                        // A session sent up to a block's end starts at this block's first reading.
+                        if (session.ReadLogAddr == 0)
+                        {
+                            session.ReadLogAddr = headerList[index].StartAddress + FLASH_HEADER_SIZE;
+                            reading = new SensorStorageReadings(sensorComms.readFlash(session.ReadLogAddr, FLASH_READING_SIZE));
+                            DateTime dtUTC = dtRef.AddSeconds(reading.Time);
+                            session.SessionStart = dtUTC;
+                            if (localTime)
+                                session.SessionStart = dtUTC.ToLocalTime();
+                        }
                         if (++index == headerList.Count)
                             index = 0;
                     }
