@@ -91,6 +91,9 @@ namespace Tests
             Assert.Equal(new byte[] { 0x0A, 0xFF }, bytes);
             Assert.Equal("0x0A 0xFF", ByteConversion.HexString(bytes));
             Assert.Equal(new byte[] { 0, 0, 0x12, 0x34 }, ByteConversion.GetBytes(0x1234, 4));
+            // A negative value keeps its sign: -320 is 0xFFFFFEC0.
+            Assert.Equal(new byte[] { 0xFF, 0xFF, 0xFE, 0xC0 }, ByteConversion.GetBytes(-320, 4));
+            Assert.Equal(new byte[] { 0, 0, 0xFF }, ByteConversion.GetBytes(-65536L));
             Assert.Equal(0x0102030405060708L, ByteConversion.ToLong(new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 }));
             Assert.Equal(0x1234, ByteConversion.ToInt(new byte[] { 0x34, 0x12 }));
         }

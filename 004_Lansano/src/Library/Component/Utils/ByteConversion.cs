@@ -226,7 +226,8 @@ namespace Lansano.Library.Component.Utils
             //Check how many bytes are being used 
             int numberOfBytes = 1;
             // The result is least significant byte first and only as long as needed: 0 gives
-            // {0x00} and 0x1234 gives {0x34, 0x12}.
+            // {0x00} and 0x1234 gives {0x34, 0x12}. A negative value ends on a byte whose top bit
+            // is set: -320 gives {0xC0, 0xFE, 0xFF}.
             byte[] returnBytes = new byte[numberOfBytes];
             returnBytes[0] = (byte)data;
             do
@@ -244,7 +245,7 @@ namespace Lansano.Library.Component.Utils
                     Array.Resize(ref returnBytes, numberOfBytes);
                     returnBytes[numberOfBytes - 1] = (byte)data;
                 }
-            } while (data > 0);
+            } while (data > 0 || (data < 0 && (data != -1 || returnBytes[numberOfBytes - 1] < 0x80)));
 
             return returnBytes;
         }
@@ -266,9 +267,12 @@ namespace Lansano.Library.Component.Utils
                 {
                     //We need to have other indices replaced and then add the other bytes
                     int addSpace = resultData.Length - theData.Length;
-                    // Shorter values are right-aligned behind zero bytes: 0x1234 with 4 bytes
-                    // gives {0x00, 0x00, 0x12, 0x34}.
+                    // Shorter values are right-aligned behind zero bytes, or 0xFF sign bytes for a
+                    // negative value: 0x1234 with 4 bytes gives {0x00, 0x00, 0x12, 0x34}.
                     Array.Copy(theData, 0, resultData, addSpace, theData.Length);
+                    if (value < 0)
+                        for (int i = 0; i < addSpace; i++)
+                            resultData[i] = 0xFF;
                 }
                 else
                 {
