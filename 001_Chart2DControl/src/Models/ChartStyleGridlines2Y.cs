@@ -276,6 +276,7 @@ namespace Chart2DControl.Models
             int ns = 0;
 
             double oldOffset = 30.0;
+            m_offset = 0.0;
             double tbh = (TextCanvas.ActualHeight > 0.0) ? TextCanvas.ActualHeight : TextCanvas.Height;
             // Iterates until the measured label width m_offset and the trial offset oldOffset
             // agree to within one pixel. oldOffset moves only half a pixel per pass, so a large
@@ -336,6 +337,7 @@ namespace Chart2DControl.Models
             // calculate the spacing between the gridlines as a fraction of the chart height 
             // and choose a spacing that is close to this fraction of the actual height 
             double oldOffset = 30.0;
+            m_offset = 0.0;
             int ns = 0;
             double tbh = (TextCanvas.ActualHeight > 0.0) ? TextCanvas.ActualHeight : TextCanvas.Height;
             double tbw = (TextCanvas.ActualWidth > 0.0) ? TextCanvas.ActualWidth : TextCanvas.Width;
@@ -962,6 +964,7 @@ namespace Chart2DControl.Models
             for (long j = m_yStart; j <= m_yEnd; ++j)
             {
                 m_dy = j * m_yTick;
+                m_pt = NormalizePoint(new Point(Xmin, m_dy));
                 if (IsBitmap)
                 {
                     if (IsYGrid)
@@ -974,8 +977,6 @@ namespace Chart2DControl.Models
                         m_gridline.Y2 = NormalizePoint(new Point(Xmax, m_dy)).Y;
                         ChartCanvas.Children.Add(m_gridline);
                     }
-
-                    m_pt = NormalizePoint(new Point(Xmin, m_dy));
 
                     Line tick = new Line();
                     tick.Stroke = Brushes.Black;
