@@ -955,8 +955,7 @@ namespace LogViewer.Views
         }
 
         /// <summary>
-        /// Unlike symbolsButton_Click, this tests the state before the toggle and filters on rowid
-        /// without making the decimal separator invariant.
+        /// Unlike symbolsButton_Click, this tests the state before the toggle.
         /// </summary>
         private void symbolsMenuItem_Click(object sender, RoutedEventArgs e)
         {
@@ -966,7 +965,7 @@ namespace LogViewer.Views
                 Double max = (Double)Application.Current.Properties[endRowValueKey];
 
                 DataView tempv = new DataView(dataToView);
-                tempv.RowFilter = "rowid >= " + min.ToString() + " and rowid <= " + max.ToString();
+                tempv.RowFilter = "filter >= " + Math.Floor(min).ToString().Replace(",", ".") + " and filter <= " + max.ToString().Replace(",", ".");
                 // Above 50000 readings in view, drawing symbols is slow, so the user is asked
                 // first.
                 if (tempv.Count > 50000)
@@ -2242,7 +2241,7 @@ namespace LogViewer.Views
 
         /// <summary>
         /// Writes dataToView as a download text file or CSV. usefilter limits it to the zoomed
-        /// rowid range. It always sets saveDataBtnPressedKey to 2 after writing or 1 on cancel,
+        /// range. It always sets saveDataBtnPressedKey to 2 after writing or 1 on cancel,
         /// which the close flow depends on.
         /// </summary>
         private void saveData(bool usefilter, string ext)
@@ -2503,7 +2502,7 @@ namespace LogViewer.Views
                 double max = (double)Application.Current.Properties[endRowValueKey];
 
                 DataView dv = new DataView(dataToView);
-                if(usefilter) dv.RowFilter = "rowid >= " + Convert.ToInt32(Math.Floor(min)).ToString() + " and rowid <= " + Convert.ToInt32(Math.Floor(max)).ToString();
+                if(usefilter) dv.RowFilter = "filter >= " + Convert.ToInt32(Math.Floor(min)).ToString() + " and filter <= " + Convert.ToInt32(Math.Floor(max)).ToString();
                 // Rows are written in file order ("so"), whatever order the view uses.
                 dv.Sort = "so asc";
 
@@ -2550,7 +2549,7 @@ namespace LogViewer.Views
                                                 var sh = ds.Split(' ');
                                                 if (sh.Length > 1)
                                                 {
-                                                    var mychars = ds[1].ToString().Split('.');
+                                                    var mychars = sh[1].Split('.');
                                                     if (mychars.Length > 3)
                                                     {
                                                         formatstr += ".f";
@@ -2565,7 +2564,8 @@ namespace LogViewer.Views
                                                     }
                                                 }
 
-                                                actualheader = actualheader + "," + DateTime.ParseExact(r.ItemArray[i].ToString(), formatstr, CultureInfo.CurrentCulture).ToString("yyyy-MM-dd HH:mm:ss").ToString().Replace(".", ":");
+                                                if (!formatstr.EndsWith(".f"))
+                                                    actualheader = actualheader + "," + DateTime.ParseExact(r.ItemArray[i].ToString(), formatstr, CultureInfo.CurrentCulture).ToString("yyyy-MM-dd HH:mm:ss").ToString().Replace(".", ":");
                                             }
                                             else
                                             {
@@ -3098,7 +3098,7 @@ namespace LogViewer.Views
         }
 
         /// <summary>
-        /// Writes the data table to a PDF, with only the zoomed rowid range when useFilter is set.
+        /// Writes the data table to a PDF, with only the zoomed range when useFilter is set.
         /// Returns the path, or "" when cancelled or when no row qualifies.
         /// </summary>
         private string generateDataPDF(bool useFilter) {
@@ -3276,7 +3276,7 @@ namespace LogViewer.Views
                     {                                                                        
                         DataRow pdfv = dataToView.Rows[i];
 
-                        if ((useFilter && Convert.ToInt32(pdfv["rowid"]) >= min && Convert.ToInt32(pdfv["rowid"]) <= max) || !useFilter)
+                        if ((useFilter && Convert.ToInt32(pdfv["filter"]) >= min && Convert.ToInt32(pdfv["filter"]) <= max) || !useFilter)
                         {
                             outputExists = true;
 
@@ -3361,6 +3361,7 @@ namespace LogViewer.Views
                                 {
                                     // Editable cells reject typed commas, matching the comma
                                     // replacement in cellEditEnding.
+                                    checkCell.PreviewTextInput -= PreviewTextInput;
                                     checkCell.PreviewTextInput += new TextCompositionEventHandler(PreviewTextInput);
                                 }
                             }
@@ -3507,9 +3508,9 @@ namespace LogViewer.Views
             double min = (double)Application.Current.Properties[startRowValueKey];
             double max = (double)Application.Current.Properties[endRowValueKey];
             DataView tempv = new DataView(dataToView);
-            // The rowid range applies only when a zoom row count is set. Otherwise every row is
+            // The zoomed range applies only when a zoom row count is set. Otherwise every row is
             // used.
-            if(Convert.ToInt32(Application.Current.Properties[totalRowsKey]) > 0) tempv.RowFilter = "rowid >= " + Convert.ToInt32(Math.Floor(min)).ToString() + " and rowid <= " + Convert.ToInt32(Math.Floor(max)).ToString();
+            if(Convert.ToInt32(Application.Current.Properties[totalRowsKey]) > 0) tempv.RowFilter = "filter >= " + Convert.ToInt32(Math.Floor(min)).ToString() + " and filter <= " + Convert.ToInt32(Math.Floor(max)).ToString();
             tempv.Sort = "Reading Date asc";
 
             DataRow dr =null;
@@ -3650,8 +3651,9 @@ namespace LogViewer.Views
                             string formatstr = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern + " " + System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.LongTimePattern;
 
                             // The date column holds text in the current culture's short date and
-                            // long time format, so it is parsed back with that format.
-                            dr["ReadingDateTime"] = DateTime.ParseExact(rv.Row[1].ToString(), formatstr, CultureInfo.CurrentCulture);
+                            // long time format, parsed back with that format, or for interval-0
+                            // logs the file's own text, parsed as the loader parses it.
+                            dr["ReadingDateTime"] = DateTime.TryParseExact(rv.Row[1].ToString(), formatstr, CultureInfo.CurrentCulture, DateTimeStyles.None, out DateTime readingDate) ? readingDate : Convert.ToDateTime(rv.Row[1].ToString());
                             // Channel numbers count the wanted columns in ascending field order,
                             // starting at 1 for each reading.
                             dr["Channel"] = z;
