@@ -217,8 +217,8 @@ namespace Tests
         }
 
         /// <summary>
-        /// A 2 MiB flash image: block 0 NEW with its first slots sent (time 0) and the rest of its 510 unsent,
-        /// block 1 CONT with 10 more readings, blocks 2 to used-1 NEW with no readings, the rest unused.
+        /// A 2 MiB flash image: block 0 NEW with its first `sent` of 510 slots sent (time 0) and the rest
+        /// unsent, block 1 CONT with 10 more readings, blocks 2 to used-1 NEW with no readings, the rest unused.
         /// </summary>
         string Flash(int used, int sent = 509)
         {
